@@ -1,0 +1,9 @@
+/// <summary>
+/// TangDan is value 0 and so the default sort.
+/// </summary>
+public enum LoaiSort
+{
+    TangDan,
+    Phom
+
+};
