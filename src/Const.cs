@@ -5,6 +5,7 @@ public static class Const {
     public const bool PlayGamesDebugLogsEnabled = false;
     public static ObscuredBool ThanhDebug = false;
     public static ObscuredBool ForceDebug = false;
+    public static ObscuredBool SyvazaDebug = false;
 
     /// <summary>
     /// Obscured values are kept encrypted in memory; the plain float fields below are not.

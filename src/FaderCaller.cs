@@ -1,4 +1,3 @@
-using Service;
 using UnityEngine;
 
 public class FaderCaller : MonoBehaviour

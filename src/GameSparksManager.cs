@@ -66,7 +66,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
                     switch (errorNoti)
                     {
                         case "UNRECOGNISED":
-                            RegisterPlayer();
+                            RegisterPlayer(DeviceUniqueIdentifier.Id, "-", success);
                             break;
                         case "LOCKED":
                             NotiBoard.OpenNoti("Cảnh báo", "Đăng nhập sai liên tục!", null);
@@ -426,7 +426,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
                     };
                 }
                 break;
-            case TypeLeader.Near:
+            case TypeLeader.MyRank:
                 if (GS.Authenticated)
                 {
                     new AroundMeLeaderboardRequest()

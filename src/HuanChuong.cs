@@ -89,8 +89,8 @@ public class HuanChuong : MonoBehaviour {
 
 		// Medals announced in an earlier run are kept even if chips or time have since dropped
 		// below the threshold; Contains stops duplicates.
-		foreach(var e in Enum.GetValues(typeof(Config.MedalType))){
-			if(ZPlayerPrefs.GetInt(e.ToString()) == 1 && !_listHuanChuong.Contains((Config.MedalType)e)){
+		foreach(var e in Enum.GetValues(typeof(MedalType))){
+			if(ZPlayerPrefs.GetInt(e.ToString()) == 1 && !_listHuanChuong.Contains((MedalType)e)){
 				_listHuanChuong.Add((MedalType)e);
 			}
 		}

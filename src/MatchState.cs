@@ -7,5 +7,6 @@ public enum MatchState {
 	ChoNguoiKhac,
 	Danh,
 	DanhXong,
-	KetThuc
+	KetThuc,
+	Null
 };

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Systems;
-using Plugins;
 using JetBrains.Annotations;
 using UnityEngine;
 using Random = UnityEngine.Random;
@@ -10,11 +8,8 @@ using BigTwo;
 using BigTwo.NgonNgu;
 using UnityEngine.UI;
 using System.Linq;
-using CodeStage.AntiCheat.Storage;
-using EasyMobile;
 using Manager;
 using Config;
-using Service;
 
 //================ CLASSS REAL PLAY ===============
 /// <summary>
@@ -278,7 +273,7 @@ public class RealPlay : MonoBehaviour
         _objManager.HienThiChoQua(args.PlayerIndex);
 
         // Card value -1 marks a pass in the saved record.
-        _matchSaver.AddHitCard(new HitCard(-1, args.PlayerIndex), _roundIndex);
+        _matchSaver.AddHitCard(new HitCard(-1, args.PlayerIndex, _roundIndex, null), _roundIndex);
     }
 
     private void DoiLuot(object sender, EventArgs e)

@@ -177,7 +177,7 @@ public class Util : ScriptableObject
             Directory.CreateDirectory(path);
         }
         byte[] bytes = texture.EncodeToPNG();
-        FileStream fl = File.Open(Path.Combine( path, fileName), FileMode.OpenOrCreate);
+        FileStream fl = File.Open(Path.Combine( path, fileName), FileMode.Create);
         BinaryWriter bw = new BinaryWriter(fl);
         bw.Write(bytes);
         fl.Close();

@@ -13,7 +13,7 @@ namespace BigTwo
             "default", "dollar", "dollar", "dollar", "dollar",
         };
 
-        public static AITheHeMoi SinhAI(int indexPlayer, string name, float thoiGianMax, CaldeLix.Enviroment context, List<int> dsHienTai)
+        public static AITheHeMoi SinhAI(int indexPlayer, string name, float thoiGianMax, Enviroment context, List<int> dsHienTai)
         {
             // An unrecognised name falls back to the base AITheHeMoi.
             switch(name)

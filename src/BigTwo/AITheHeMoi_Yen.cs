@@ -258,10 +258,7 @@ namespace BigTwo
                 return null;
             List<HitCard> all_nuoc_co_the_di = new List<HitCard>();
             danhSachQuanBai.Sort();
-            all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(4, danhSachQuanBai));
-            for (int i = 12; i >= 3; i--) {
-                all_nuoc_co_the_di.AddRange(QuetBai.QuetDay(i, danhSachQuanBai));
-            }
+            all_nuoc_co_the_di.AddRange(QuetBai.QuetDay(5, danhSachQuanBai));
             all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(3, danhSachQuanBai));
             all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(2, danhSachQuanBai));
             all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(1, danhSachQuanBai));
@@ -356,10 +353,7 @@ namespace BigTwo
                 return null;
             List<HitCard> all_nuoc_co_the_di = new List<HitCard>();
             danhSachQuanBai.Sort();
-            all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(4, danhSachQuanBai));
-            for (int i = 12; i >= 3; i--) {
-                all_nuoc_co_the_di.AddRange(QuetBai.QuetDay(i, danhSachQuanBai));
-            }
+            all_nuoc_co_the_di.AddRange(QuetBai.QuetDay(5, danhSachQuanBai));
             all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(3, danhSachQuanBai));
             all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(2, danhSachQuanBai));
             all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(1, danhSachQuanBai));

@@ -6,6 +6,17 @@ namespace BigTwo
 {
     public static class GameRules
     {
+        public enum Type
+        {
+            DON = 1,
+            DOI = 2,
+            XAM = 3,
+            SANH = 5,
+            THUNG = 7,
+            TUQUY_THUNG_PHA_SANH = 8,
+            THUNG_PHA_SANH = 9
+        }
+
         /// <summary>
         /// Returns whether h1 may be played over h2. Hands of the same type compare by their
         /// highest card; hands of different types only beat one another when both types are above
@@ -224,16 +235,14 @@ namespace BigTwo
 
         static int SoSanhHitCard(HitCard x, HitCard y)
         {
-            // Hands holding a top card sort by their highest card. This comparer never returns 0
-            // for that case, not even for x compared with itself, which List.Sort does not require
-            // to be consistent.
+            // Hands holding a top card sort by their highest card, then by size.
             if (x.MaxCard > 47 || y.MaxCard > 47)
             {
                 if (x.MaxCard > y.MaxCard)
                 {
                     return 1;
                 }
-                else
+                else if (x.MaxCard < y.MaxCard)
                 {
                     return -1;
                 }

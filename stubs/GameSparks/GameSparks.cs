@@ -1,0 +1,349 @@
+// Stand-in for the GameSparks SDK: GS, GSData, the requests and responses the game sends and reads.
+// GSServer (GSServer.cs) answers each request at once; the callback runs on a later frame, as the SDK's does.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using GameSparks.Core;
+using GameSparks.Api.Responses;
+
+namespace GameSparks
+{
+    public interface IGameSparksTimer
+    {
+        void Initialize(int interval, Action callback);
+        void Trigger();
+        void Stop();
+    }
+}
+
+namespace GameSparks.Core
+{
+    public interface IGSPlatform
+    {
+        void ExecuteOnMainThread(Action action);
+    }
+
+    internal class GSPlatformHost : MonoBehaviour, IGSPlatform
+    {
+        private Queue<Action> pending = new Queue<Action>();
+
+        public void ExecuteOnMainThread(Action action)
+        {
+            pending.Enqueue(action);
+            Invoke("RunPending", 0f);
+        }
+
+        private void RunPending()
+        {
+            while (pending.Count > 0)
+                pending.Dequeue()();
+        }
+    }
+
+    public static class GS
+    {
+        private static GSPlatformHost host;
+        public static Action<bool> GameSparksAvailable;
+        public static Action<string> GameSparksAuthenticated;
+
+        public static bool Available
+        {
+            get { return true; }
+        }
+
+        public static bool Authenticated
+        {
+            get { return GSServer.SignedIn != null; }
+        }
+
+        public static IGSPlatform GSPlatform
+        {
+            get
+            {
+                if (host == null)
+                {
+                    GameObject go = new GameObject();
+                    go.name = "GameSparks";
+                    host = go.AddComponent<GSPlatformHost>();
+                    UnityEngine.Object.DontDestroyOnLoad(go);
+                }
+                return host;
+            }
+        }
+    }
+
+    public class GSData
+    {
+        internal JsonObject node;
+
+        internal GSData(JsonObject node)
+        {
+            this.node = node;
+        }
+
+        public string JSON
+        {
+            get { return node.ToJsonString(); }
+        }
+
+        public string GetString(string name)
+        {
+            JsonNode value = node[name];
+            return value == null ? null : value.ToString();
+        }
+
+        public override string ToString()
+        {
+            return JSON;
+        }
+    }
+
+    public class GSRequestData : GSData
+    {
+        public GSRequestData(string json) : base(JsonNode.Parse(json).AsObject())
+        {
+        }
+    }
+
+    public class GSEnumerable<T>
+    {
+        private IEnumerable<T> items;
+
+        internal GSEnumerable(IEnumerable<T> items)
+        {
+            this.items = items;
+        }
+
+        public IEnumerator<T> GetEnumerator()
+        {
+            return items.GetEnumerator();
+        }
+    }
+
+    public class GSTypedResponse
+    {
+        internal JsonObject json;
+
+        public string JSONString
+        {
+            get { return json.ToJsonString(); }
+        }
+
+        public bool HasErrors
+        {
+            get { return json["error"] != null; }
+        }
+
+        public GSData Errors
+        {
+            get { return Part("error"); }
+        }
+
+        public GSData ScriptData
+        {
+            get { return Part("scriptData"); }
+        }
+
+        private GSData Part(string name)
+        {
+            JsonObject part = json[name] as JsonObject;
+            return part == null ? null : new GSData(part);
+        }
+    }
+
+    public class GSTypedRequest<RequestType, ResponseType> where ResponseType : GSTypedResponse, new()
+    {
+        protected JsonObject request = new JsonObject();
+
+        protected GSTypedRequest(string type)
+        {
+            request["@class"] = type;
+        }
+
+        public void Send(Action<ResponseType> callback)
+        {
+            ResponseType response = new ResponseType { json = GSServer.Answer(request) };
+            GS.GSPlatform.ExecuteOnMainThread(() => callback(response));
+        }
+    }
+}
+
+namespace GameSparks.Api.Requests
+{
+    public class AuthenticationRequest : GSTypedRequest<AuthenticationRequest, AuthenticationResponse>
+    {
+        public AuthenticationRequest() : base(".AuthenticationRequest")
+        {
+        }
+
+        public AuthenticationRequest SetUserName(string userName)
+        {
+            request["userName"] = userName;
+            return this;
+        }
+
+        public AuthenticationRequest SetPassword(string password)
+        {
+            request["password"] = password;
+            return this;
+        }
+    }
+
+    public class RegistrationRequest : GSTypedRequest<RegistrationRequest, RegistrationResponse>
+    {
+        public RegistrationRequest() : base(".RegistrationRequest")
+        {
+        }
+
+        public RegistrationRequest SetUserName(string userName)
+        {
+            request["userName"] = userName;
+            return this;
+        }
+
+        public RegistrationRequest SetPassword(string password)
+        {
+            request["password"] = password;
+            return this;
+        }
+
+        public RegistrationRequest SetDisplayName(string displayName)
+        {
+            request["displayName"] = displayName;
+            return this;
+        }
+    }
+
+    public class DeviceAuthenticationRequest : GSTypedRequest<DeviceAuthenticationRequest, AuthenticationResponse>
+    {
+        public DeviceAuthenticationRequest() : base(".DeviceAuthenticationRequest")
+        {
+        }
+    }
+
+    public class LogEventRequest : GSTypedRequest<LogEventRequest, LogEventResponse>
+    {
+        public LogEventRequest() : base(".LogEventRequest")
+        {
+        }
+
+        public LogEventRequest SetEventKey(string eventKey)
+        {
+            request["eventKey"] = eventKey;
+            return this;
+        }
+
+        public LogEventRequest SetEventAttribute(string name, string value)
+        {
+            request[name] = value;
+            return this;
+        }
+
+        public LogEventRequest SetEventAttribute(string name, GSData value)
+        {
+            request[name] = value.node.DeepClone();
+            return this;
+        }
+    }
+
+    public class LeaderboardDataRequest : GSTypedRequest<LeaderboardDataRequest, LeaderboardDataResponse>
+    {
+        public LeaderboardDataRequest() : base(".LeaderboardDataRequest")
+        {
+        }
+
+        public LeaderboardDataRequest SetLeaderboardShortCode(string shortCode)
+        {
+            request["leaderboardShortCode"] = shortCode;
+            return this;
+        }
+
+        public LeaderboardDataRequest SetEntryCount(long entryCount)
+        {
+            request["entryCount"] = entryCount;
+            return this;
+        }
+    }
+
+    public class AroundMeLeaderboardRequest : GSTypedRequest<AroundMeLeaderboardRequest, AroundMeLeaderboardResponse>
+    {
+        public AroundMeLeaderboardRequest() : base(".AroundMeLeaderboardRequest")
+        {
+        }
+
+        public AroundMeLeaderboardRequest SetLeaderboardShortCode(string shortCode)
+        {
+            request["leaderboardShortCode"] = shortCode;
+            return this;
+        }
+
+        public AroundMeLeaderboardRequest SetEntryCount(long entryCount)
+        {
+            request["entryCount"] = entryCount;
+            return this;
+        }
+    }
+}
+
+namespace GameSparks.Api.Responses
+{
+    public class AuthenticationResponse : GSTypedResponse
+    {
+        public string UserId
+        {
+            get { return (string)json["userId"]; }
+        }
+    }
+
+    public class RegistrationResponse : AuthenticationResponse
+    {
+    }
+
+    public class LogEventResponse : GSTypedResponse
+    {
+    }
+
+    public class LeaderboardDataResponse : GSTypedResponse
+    {
+        public GSEnumerable<LeaderboardData> Data
+        {
+            get { return new GSEnumerable<LeaderboardData>(json["data"].AsArray().Select(entry => new LeaderboardData(entry.AsObject())).ToList()); }
+        }
+    }
+
+    public class AroundMeLeaderboardResponse : LeaderboardDataResponse
+    {
+    }
+
+    public class LeaderboardData
+    {
+        private JsonObject entry;
+
+        internal LeaderboardData(JsonObject entry)
+        {
+            this.entry = entry;
+        }
+
+        public long? Rank
+        {
+            get { return (long?)entry["rank"]; }
+        }
+
+        public string UserId
+        {
+            get { return (string)entry["userId"]; }
+        }
+
+        public JsonObject JSONData
+        {
+            get { return entry; }
+        }
+
+        public long? GetNumberValue(string name)
+        {
+            return (long?)entry[name];
+        }
+    }
+}

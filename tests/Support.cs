@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Reflection;
+using BigTwo.Example;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BigTwo.Tests
+{
+    /// <summary>
+    /// A fresh install of the game for one test: its own PlayerPrefs and server data in a temporary
+    /// folder, the engine emptied and the game's static state as at a new start of the program.
+    /// </summary>
+    public sealed class Fresh : IDisposable
+    {
+        public readonly string Dir = Directory.CreateTempSubdirectory("bigtwo").FullName;
+
+        public Fresh()
+        {
+            Environment.SetEnvironmentVariable("BIGTWO_DATA", Dir);
+            Environment.SetEnvironmentVariable("GAMESPARKS_DATA", null);
+            Restart();
+        }
+
+        /// <summary>Ends the program and starts it again on the same saved data.</summary>
+        public void Restart()
+        {
+            Engine.Reset();
+            foreach (Type t in typeof(global::Test).Assembly.GetTypes())
+            {
+                if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
+                t.TypeInitializer?.Invoke(null, null);
+                if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
+                    t.BaseType.TypeInitializer?.Invoke(null, null);
+            }
+        }
+
+        public Host Start(string scene = null) { return new Host(scene); }
+
+        public void Dispose()
+        {
+            Engine.Reset();
+            Directory.Delete(Dir, true);
+        }
+    }
+}
