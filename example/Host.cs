@@ -14,7 +14,7 @@ namespace BigTwo.Example
     /// </summary>
     public class Host
     {
-        private Dictionary<string, string> _seen = new Dictionary<string, string>();
+        private Dictionary<object, string> _seen = new Dictionary<object, string>();
         private readonly StringBuilder _out = new StringBuilder();
 
         public Host(string scene = null)
@@ -74,14 +74,14 @@ namespace BigTwo.Example
         /// <summary>Every text and button on screen that is new or changed since the last look.</summary>
         public string Output()
         {
-            var now = new Dictionary<string, string>();
+            var now = new Dictionary<object, string>();
             foreach (Text text in UnityEngine.Object.FindObjectsOfType(typeof(Text)).Cast<Text>().Where(t => t.enabled && t.text != ""))
-                now[Path(text.transform)] = text.text;
+                now[text] = text.name + ": " + text.text.Replace("\n", " / ");
             foreach (Button button in UnityEngine.Object.FindObjectsOfType(typeof(Button)).Cast<Button>())
-                now[Path(button.transform) + " [button]"] = "[" + button.name + "]";
+                now[button] = "[" + button.name + "]";
             foreach (string line in Scenes.Status()) now[line] = line;
             foreach (var item in now.Where(i => !_seen.TryGetValue(i.Key, out string old) || old != i.Value))
-                _out.AppendLine(item.Key.EndsWith(" [button]") || item.Key == item.Value ? item.Value : item.Key.Substring(item.Key.LastIndexOf('/') + 1) + ": " + item.Value.Replace("\n", " / "));
+                _out.AppendLine(item.Value);
             foreach (string url in Application.OpenedUrls) _out.AppendLine("opens " + url);
             Application.OpenedUrls.Clear();
             if (Engine.Quitting) _out.AppendLine("(the game quits)");
@@ -89,11 +89,6 @@ namespace BigTwo.Example
             string result = _out.ToString();
             _out.Clear();
             return result;
-        }
-
-        private static string Path(Transform t)
-        {
-            return t.parent == null ? t.gameObject.name : Path(t.parent) + "/" + t.gameObject.name;
         }
     }
 }

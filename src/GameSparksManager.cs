@@ -446,7 +446,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
                                     }
                                     numberPlayer++;
                                 }
-                                int fromRank = (rankPlayer / 100 * 100) + 1;
+                                int fromRank = ((rankPlayer - 1) / 100 * 100) + 1;
                                 int toRank = fromRank + ((numberPlayer > 99) ? 99 : numberPlayer);
                                 var topLeader = new SortedDictionary<int, LeaderBoard>();
                                 foreach (var data in response.Data)

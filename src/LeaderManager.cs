@@ -97,7 +97,7 @@ public class LeaderManager : MonoBehaviour
         {
             long head = 0, tail = 100;
             long.TryParse(PlayerPrefs.GetString("leadersMyRankHead"), out head);
-            long.TryParse(PlayerPrefs.GetString("leadersMyRankTail"), out tail);
+            if (!long.TryParse(PlayerPrefs.GetString("leadersMyRankTail"), out tail)) tail = 100;
             myRankRange.text = "(" + head + "-" + tail + ")";
         }
         string myId = PlayerPrefs.GetString("myId");

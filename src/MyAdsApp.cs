@@ -9,6 +9,11 @@ public class MyAdsApp : MonoBehaviour {
     public Text MauBinhText;
     public Text KlondikeText;
 
+    private void OnEnable()
+    {
+        SetText();
+    }
+
     private void SetText()
     {
         TienLenText.text = NgonNguFactory.Instance.TienLen;

@@ -34,12 +34,12 @@ public class NotiBoard : MonoBehaviour
         {
             if (button.name == "ButtonOk")
             {
-                // The callback runs before the board is destroyed.
+                // The board is destroyed before the callback runs, so a board the callback opens stays.
                 button.onClick.AddListener(() =>
                 {
+                    DestroyNoti();
                     if (action != null)
                         action.Invoke();
-                    DestroyNoti();
 				});
             }
         }
@@ -79,16 +79,16 @@ public class NotiBoard : MonoBehaviour
             {
                 button.onClick.AddListener(() =>
                 {
-                    if (okAction != null) okAction.Invoke();
                     DestroyNoti();
+                    if (okAction != null) okAction.Invoke();
 				});
             }
             if (button.name == "ButtonNo")
             {
                 button.onClick.AddListener(() =>
                 {
-                    if (cancelAction != null) cancelAction.Invoke();
                     DestroyNoti();
+                    if (cancelAction != null) cancelAction.Invoke();
 				});
             }
         }

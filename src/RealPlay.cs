@@ -458,10 +458,10 @@ public class RealPlay : MonoBehaviour
         }
 
         var kieuDanhBai = GameRules.KiemTraBaiHopLe(_laBaiSeDanh);
-        // Sorting puts the highest card last, used as the HitCard's top card, and the lowest first
-        // for the opening check.
+        // Sorting puts the highest card last, used as the HitCard's top card (for a full house the
+        // highest of its three, as ScanList ranks it), and the lowest first for the opening check.
         _laBaiSeDanh.Sort();
-        var laBaiDanh = new HitCard(kieuDanhBai, _laBaiSeDanh[_laBaiSeDanh.Count - 1], 0, _laBaiSeDanh);
+        var laBaiDanh = new HitCard(kieuDanhBai, 0, _laBaiSeDanh, kieuDanhBai == 7 ? _laBaiSeDanh.Last(c => c / 4 == _laBaiSeDanh[2] / 4) : _laBaiSeDanh[_laBaiSeDanh.Count - 1]);
 
         // Type 0 means the selection forms no valid combination.
         if (kieuDanhBai == 0)

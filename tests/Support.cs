@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using BigTwo.Example;
 using UnityEngine;
 
@@ -30,10 +31,24 @@ namespace BigTwo.Tests
             foreach (Type t in typeof(global::Test).Assembly.GetTypes())
             {
                 if (t.IsGenericTypeDefinition || (t.Namespace ?? "").StartsWith("UnityEngine")) continue;
-                t.TypeInitializer?.Invoke(null, null);
+                Rerun(t);
                 if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(Singleton<>))
-                    t.BaseType.TypeInitializer?.Invoke(null, null);
+                    Rerun(t.BaseType);
             }
+        }
+
+        /// <summary>Clears a type's static fields and runs its static constructor again (reflection's Invoke does not, once the type is set up).</summary>
+        private static void Rerun(Type type)
+        {
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, null);
+            ConstructorInfo cctor = type.TypeInitializer;
+            if (cctor == null) return;
+            var method = new DynamicMethod("cctor", null, Type.EmptyTypes, cctor.DeclaringType.Module, true);
+            ILGenerator il = method.GetILGenerator();
+            il.Emit(OpCodes.Call, cctor);
+            il.Emit(OpCodes.Ret);
+            ((Action)method.CreateDelegate(typeof(Action)))();
         }
 
         public Host Start(string scene = null) { return new Host(scene); }

@@ -618,8 +618,8 @@ namespace BigTwo
             {
                 if (_danhSachBaiDaDanh[i] != null && _danhSachBaiDaDanh[i].ListCard.Count > 0)
                 {
-                    // bài đã đánh có bom cuối cùng (tứ quý, sanh, thùng, cù lũ)
-                    if (_danhSachBaiDaDanh[i].Type >= 15 || _danhSachBaiDaDanh[i].Type == (int) CardType.Quarter)
+                    // bài đã đánh có bom cuối cùng (tứ quý, thùng phá sảnh)
+                    if (_danhSachBaiDaDanh[i].Type >= (int) CardType.TuQuy)
                     {
                         chatHangPlayerIndex = _danhSachBaiDaDanh[i].PlayerHit;
                         // add 1 lần bài bom

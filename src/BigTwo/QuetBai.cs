@@ -273,7 +273,7 @@ namespace BigTwo
                         {
                             // Among candidates that qualify, one whose lowest card equals the
                             // lowest tapped card is preferred; between two of those, the one
-                            // SoSanh reports as stronger is kept.
+                            // SoSanh reports as weaker is kept.
                             if (hit.ListCard[0] == baiPlayerChon[0])
                             {
                                 if (find.ListCard[0] != baiPlayerChon[0])

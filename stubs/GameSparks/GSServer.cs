@@ -1,6 +1,7 @@
 // Stand-in for the GameSparks game server: accounts, the leaderboard entries and the saved matches are kept in one
 // JSON file, at the path in the environment variable GAMESPARKS_DATA (default gamesparks.json in
-// Application.persistentDataPath). UPDATE_VERSION answers GAMESPARKS_VERSION and GAMESPARKS_NEW_FEATURES.
+// Application.persistentDataPath). UPDATE_VERSION answers GAMESPARKS_VERSION and GAMESPARKS_NEW_FEATURES; another event
+// answers the scriptData the file holds for it under "events". With the device offline (WWW.Offline) every request fails.
 using System;
 using System.IO;
 using System.Linq;
@@ -11,7 +12,12 @@ namespace GameSparks.Core
 {
     internal static class GSServer
     {
-        internal static string SignedIn;
+        /// <summary>The signed-in player's id, kept by the SDK's object: a new start of the program has no session.</summary>
+        internal static string SignedIn
+        {
+            get { return ((GSPlatformHost)GS.GSPlatform).signedIn; }
+            set { ((GSPlatformHost)GS.GSPlatform).signedIn = value; }
+        }
 
         internal static JsonObject Answer(JsonObject request)
         {
@@ -20,7 +26,9 @@ namespace GameSparks.Core
             JsonObject players = Table(data, "players");
             string type = (string)request["@class"];
             JsonObject answer = new JsonObject { ["@class"] = type.Replace("Request", "Response") };
-            if (type == ".AuthenticationRequest")
+            if (WWW.Offline)
+                answer["error"] = new JsonObject { ["error"] = "timeout" };
+            else if (type == ".AuthenticationRequest")
             {
                 string id = players.Where(p => (string)p.Value["userName"] == (string)request["userName"] && (string)p.Value["password"] == (string)request["password"]).Select(p => p.Key).FirstOrDefault();
                 if (id == null)
@@ -75,23 +83,31 @@ namespace GameSparks.Core
                 (data["matches"] ?? (data["matches"] = new JsonArray())).AsArray().Add(new JsonObject { ["userId"] = SignedIn, ["match"] = request["match"].DeepClone() });
             else if (eventKey == "UPDATE_VERSION" && version != null)
                 answer["scriptData"] = new JsonObject { ["nowVersion"] = version, ["newFeatures"] = Environment.GetEnvironmentVariable("GAMESPARKS_NEW_FEATURES") ?? "" };
+            else if (data["events"]?[eventKey] is JsonObject held)
+                answer["scriptData"] = held.DeepClone();
             else
                 answer["error"] = new JsonObject { ["eventKey"] = "NOT_FOUND" };
         }
 
         private static void Board(JsonObject data, JsonObject request, JsonObject answer, bool aroundMe)
         {
-            var entries = Table(Table(data, "leaderboards"), (string)request["leaderboardShortCode"]).Select(e => e.Value.DeepClone().AsObject()).OrderByDescending(e => (long)e["XU"]).ToList();
+            JsonObject board = Table(data, "leaderboards")[(string)request["leaderboardShortCode"]] as JsonObject;
+            if (board == null)
+            {
+                answer["error"] = new JsonObject { ["leaderboardShortCode"] = "INVALID" };
+                return;
+            }
+            var entries = board.Select(e => e.Value.DeepClone().AsObject()).OrderByDescending(e => (long)e["XU"]).ToList();
             for (int rank = 1; rank <= entries.Count; rank++)
                 entries[rank - 1]["rank"] = (long)rank;
             int count = (int)(long)request["entryCount"];
             int start = 0;
             if (aroundMe)
             {
+                // entryCount places on each side of the player: the game cuts the page of 100 holding the player out of it.
                 int me = entries.FindIndex(e => (string)e["userId"] == SignedIn);
-                start = Math.Max(0, Math.Min(me - count / 2, entries.Count - count));
-                if (me < 0)
-                    count = 0;
+                start = Math.Max(0, me - count);
+                count = me < 0 ? 0 : me - start + count + 1;
             }
             answer["data"] = new JsonArray(entries.Skip(start).Take(count).ToArray<JsonNode>());
         }

@@ -28,6 +28,7 @@ namespace GameSparks.Core
     internal class GSPlatformHost : MonoBehaviour, IGSPlatform
     {
         private Queue<Action> pending = new Queue<Action>();
+        internal string signedIn;
 
         public void ExecuteOnMainThread(Action action)
         {
@@ -50,7 +51,7 @@ namespace GameSparks.Core
 
         public static bool Available
         {
-            get { return true; }
+            get { return !WWW.Offline; }
         }
 
         public static bool Authenticated
@@ -62,7 +63,7 @@ namespace GameSparks.Core
         {
             get
             {
-                if (host == null)
+                if (host == null || host.gameObject == null)
                 {
                     GameObject go = new GameObject();
                     go.name = "GameSparks";

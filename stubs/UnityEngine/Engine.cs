@@ -45,7 +45,11 @@ namespace UnityEngine
         /// <summary>Destroys every object and forgets every scene, clock and pending call (for tests).</summary>
         public static void Reset()
         {
-            foreach (GameObject go in Live.ToList()) go.destroyed = true;
+            foreach (GameObject go in Live.ToList())
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             Live.Clear();
             Scenes.Clear();
             Coroutines.Clear();
@@ -60,7 +64,7 @@ namespace UnityEngine
         {
             get
             {
-                return _pendingScene < 0 && Timers.Count == 0
+                return _pendingScene < 0 && Timers.Count == 0 && !Animators().Any(a => a.Running)
                     && !Behaviours().Any(b => b.onEnabled && !b.started)
                     && Coroutines.All(c => c.done || (c.wait is Coroutine child && !child.done) || (c.wait is WaitUntil w && !Safe(w.predicate)));
             }
@@ -98,6 +102,7 @@ namespace UnityEngine
             foreach (Coroutine c in Coroutines.ToList())
                 if (!c.done && Ready(c)) Step(c);
             Coroutines.RemoveAll(c => c.done);
+            foreach (Animator a in Animators()) a.Tick(FrameTime);
             foreach (var timer in Timers.Where(t => t.due <= Time.time).OrderBy(t => t.due).ToList())
             {
                 Timers.Remove(timer);
@@ -110,6 +115,11 @@ namespace UnityEngine
                 _pendingScene = -1;
                 OpenScene(index);
             }
+        }
+
+        private static IEnumerable<Animator> Animators()
+        {
+            return Live.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Animator>()).Where(a => a.enabled).ToList();
         }
 
         internal static IEnumerable<MonoBehaviour> Behaviours()

@@ -7,6 +7,8 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0>(T0 arg0);
 
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
     public abstract class UnityEventBase { }
 
     public class UnityEvent : UnityEventBase
@@ -24,5 +26,13 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in _listeners.ToArray()) call(arg0); }
+    }
+
+    public class UnityEvent<T0, T1> : UnityEventBase
+    {
+        private readonly List<UnityAction<T0, T1>> _listeners = new List<UnityAction<T0, T1>>();
+
+        public void AddListener(UnityAction<T0, T1> call) { _listeners.Add(call); }
+        public void Invoke(T0 arg0, T1 arg1) { foreach (UnityAction<T0, T1> call in _listeners.ToArray()) call(arg0, arg1); }
     }
 }

@@ -2,7 +2,7 @@
 // Resources/ next to the program (one line per object, children indented two spaces, "!" before an
 // inactive object, then "Name: Component, Component(field=child/path; field=value)"), sprite sheets
 // (a NAME.sheet file with one sprite name a line), folders of placeholder files, and blank
-// Sprite/AudioClip placeholders named after the path asked for.
+// Sprite/AudioClip placeholders named after the path asked for (LoadAll of such a path gives that one).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,7 +33,8 @@ namespace UnityEngine
             string full = Path.Combine(Root, path);
             IEnumerable<string> names = File.Exists(full + ".sheet")
                 ? File.ReadAllLines(full + ".sheet").Where(l => l.Trim() != "")
-                : Directory.Exists(full) ? Directory.GetFiles(full).Select(Path.GetFileNameWithoutExtension).OrderBy(n => n, StringComparer.Ordinal) : Enumerable.Empty<string>();
+                : Directory.Exists(full) ? Directory.GetFiles(full).Select(Path.GetFileNameWithoutExtension).OrderBy(n => n, StringComparer.Ordinal) : null;
+            if (names == null) return new[] { Load<T>(path) }.Where(a => a != null).ToArray();
             return names.Select(n => Load<T>(path + "/" + n.Trim())).Where(a => a != null).ToArray();
         }
 
@@ -78,10 +79,10 @@ namespace UnityEngine
             return stack[0];
         }
 
-        internal static Type FindType(string name)
+        internal static Type FindType(string name, Type baseType = null)
         {
             return AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-                .Where(t => typeof(Component).IsAssignableFrom(t) && (t.FullName == name || t.Name == name))
+                .Where(t => (baseType ?? typeof(Component)).IsAssignableFrom(t) && (t.FullName == name || t.Name == name))
                 .OrderBy(t => t.FullName == name ? 0 : 1).First();
         }
 

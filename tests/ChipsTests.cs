@@ -1,0 +1,186 @@
+using System.Linq;
+using BigTwo.Example;
+using BigTwo.NgonNgu;
+using Config;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.Purchasing;
+using Xunit;
+
+namespace BigTwo.Tests
+{
+    public class ChipsTests
+    {
+        private static NgonNguFactory Say { get { return NgonNguFactory.Instance; } }
+        private static readonly string[] Seats = { "down-left", "right", "up", "left" };
+
+        private static string Run(Host host, params string[] lines)
+        {
+            return string.Concat(lines.Select(host.Execute));
+        }
+
+        /// <summary>The first run as Bob in the language, then a new start with the given chips.</summary>
+        private static Host Player(Fresh game, long chips, string language = "English")
+        {
+            Run(game.Start(), "click " + language, "click LanguageNext", "type Name Bob", "click NameNext", "choose Avatar 3", "click AvatarStart", "click ButtonOk");
+            ZPlayerPrefs.SetLong("chipPlayer", chips);
+            PlayerPrefs.SetInt("level", LevelManager.MoneyToLevel(chips));
+            PlayerPrefs.Save();
+            game.Restart();
+            return game.Start();
+        }
+
+        [Fact]
+        public void ThePopupShowsBalanceAndRewardsInTheLanguageWithTheBannerWhileOpen()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Player(game, 100000, "VietNam");
+                string shown = host.Execute("click MakeMoney");
+                Assert.Contains("ThemXuChips: 100.000", shown);
+                Assert.Contains("DealerLabel: " + Say.Dealer, shown);
+                Assert.Contains("DealerReward: +4.500", shown);
+                Assert.Contains("WatchVideoLabel: " + Say.WatchVideo, shown);
+                Assert.Contains("VideoReward: +9.000", shown);
+                Assert.Contains("banner ad: shown", shown);
+                Assert.Contains("banner ad: hidden", host.Execute("click CloseThemXu"));
+
+                ZPlayerPrefs.SetLong("soTienNapCard", 30000);
+                Assert.DoesNotContain("banner ad: shown", host.Execute("click MakeMoney"));
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void DealingFiftyTwoCardsPaysTheDealerSalaryThenAsksAgain()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Player(game, 1000);
+                Assert.Contains("DealCardsLeft: 52", Run(host, "click MakeMoney", "click Dealer"));
+                Assert.Contains("DealCardsLeft: 51", host.Execute("swipe down-left"));
+                string shown = "";
+                for (int i = 1; i < 52; i++) shown = host.Execute("swipe " + Seats[i % 4]);
+                Assert.Equal(1900, ZPlayerPrefs.GetLong("chipPlayer"));
+                Assert.Contains(Say.WasRewarded + ": 900 " + Say.Currency + " / " + Say.AgainQuestion, shown);
+
+                Assert.Contains("the hand swipes down-left", host.Execute("click ButtonYes"));
+                for (int i = 0; i < 52; i++) host.Execute("swipe " + Seats[i % 4]);
+                Assert.Equal(2800, ZPlayerPrefs.GetLong("chipPlayer"));
+                host.Execute("click ButtonNo");
+                Assert.Null(Host.Visible<WaiterDiv>("ChiaBai"));
+                Assert.NotNull(Host.Visible<UnityEngine.UI.Button>("Dealer"));
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void ADragAwayFromTheSeatDealsNothing()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Player(game, 1000);
+                Run(host, "click MakeMoney", "click Dealer", "swipe down-left");
+                Assert.DoesNotContain("DealCardsLeft", Run(host, "swipe up-right", "swipe up", "swipe down-right", "swipe left"));
+                Assert.Contains("DealCardsLeft: 50", host.Execute("swipe right"));
+            }
+        }
+
+        [Fact]
+        public void AWatchedVideoPaysTheVideoSalaryAndShowsALevelChange()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Player(game, 25000);
+                host.Execute("click MakeMoney");
+                string shown = host.Execute("click WatchVideo");
+                Assert.Contains(Say.Watched + " / " + Say.WasRewarded + " 1.800 " + Say.Currency, shown);
+                Assert.Contains("ThemXuChips: 26.800", shown);
+                Assert.Equal(26800, ZPlayerPrefs.GetLong("chipPlayer"));
+                Assert.Equal(1, ZPlayerPrefs.GetFloat("timeWatchVideo"));
+                Assert.Contains(Say.LevelUp, host.Execute("click ButtonOk"));
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void WithNoAdLoadedTheLoadingNoticeWaitsUntilAnAdLoadsOrItIsClosed()
+        {
+            using (var game = new Fresh())
+            {
+                Player(game, 1000);
+                game.Restart();
+                AdColony.Ads.NoFill = Advertisement.NoFill = true;
+                try
+                {
+                    Host host = game.Start();
+                    host.Execute("click MakeMoney");
+                    Assert.Contains(Say.PleaseRetry, host.Execute("click WatchVideo"));
+                    Assert.Equal(1000, ZPlayerPrefs.GetLong("chipPlayer"));
+
+                    Host.Visible<VideoPlatform>("WatchVideo").PlayVideoAd();
+                    Engine.RunFor(3);
+                    Assert.Contains(Say.Loading, host.Output());
+                    host.Execute("click ButtonClose");
+                    Assert.DoesNotContain(Say.PleaseRetry, host.Execute("wait 20"));
+                    Assert.Equal(1000, ZPlayerPrefs.GetLong("chipPlayer"));
+
+                    Host.Visible<VideoPlatform>("WatchVideo").PlayVideoAd();
+                    Engine.RunFor(3);
+                    AdColony.Ads.NoFill = Advertisement.NoFill = false;
+                    Assert.Contains(Say.Watched, host.Execute("wait 1"));
+                    Assert.Equal(2800, ZPlayerPrefs.GetLong("chipPlayer"));
+                    Assert.Empty(Engine.Exceptions);
+                }
+                finally
+                {
+                    Advertisement.NoFill = false;
+                }
+            }
+        }
+
+        [Fact]
+        public void ThePriceListAsksTheStoreWhichAnswersUnpaidAndACompletedPurchasePays()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Player(game, 1000);
+                string shown = Run(host, "click MakeMoney", "click Purchase");
+                Assert.Contains("Chips1: +30.000 " + Say.Currency, shown);
+                Assert.Contains("Price6: " + Say.Price6, shown);
+                Assert.Contains(Say.PurchasingUnavailable, host.Execute("click Pack2"));
+                Assert.Equal(1000, ZPlayerPrefs.GetLong("chipPlayer"));
+
+                Host.Visible<CardChargeManager>("NapCardBody").PurchaseComplete(new Product("20k"));
+                Assert.Contains(Say.WasRewarded + " 100.000 " + Say.Currency, host.Execute("wait 0"));
+                Assert.Equal(101000, ZPlayerPrefs.GetLong("chipPlayer"));
+                Assert.Equal(100000, ZPlayerPrefs.GetLong("soTienNapCard"));
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
+        public void EachPurchaseFailureShowsItsMessage()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Player(game, 1000);
+                Run(host, "click MakeMoney", "click Purchase");
+                IAPButton pack = Host.Visible<IAPButton>("Pack1");
+                var messages = new[]
+                {
+                    (PurchaseFailureReason.DuplicateTransaction, Say.DuplicateTransaction), (PurchaseFailureReason.ExistingPurchasePending, Say.ExistingPurchasePending),
+                    (PurchaseFailureReason.PaymentDeclined, Say.PaymentDeclined), (PurchaseFailureReason.ProductUnavailable, Say.ProductUnavailable),
+                    (PurchaseFailureReason.PurchasingUnavailable, Say.PurchasingUnavailable), (PurchaseFailureReason.SignatureInvalid, Say.SignatureInvalid),
+                    (PurchaseFailureReason.Unknown, Say.Unknown), (PurchaseFailureReason.UserCancelled, Say.UserCancelled)
+                };
+                foreach (var (reason, message) in messages)
+                {
+                    pack.onPurchaseFailed.Invoke(new Product(pack.productId), reason);
+                    Assert.Contains("Message: " + message, host.Execute("wait 0"));
+                }
+                Assert.Equal(1000, ZPlayerPrefs.GetLong("chipPlayer"));
+            }
+        }
+    }
+}
