@@ -77,7 +77,7 @@ namespace BigTwo.Example
             var now = new Dictionary<object, string>();
             foreach (Text text in UnityEngine.Object.FindObjectsOfType(typeof(Text)).Cast<Text>().Where(t => t.enabled && t.text != ""))
                 now[text] = text.name + ": " + text.text.Replace("\n", " / ");
-            foreach (Button button in UnityEngine.Object.FindObjectsOfType(typeof(Button)).Cast<Button>())
+            foreach (Button button in UnityEngine.Object.FindObjectsOfType(typeof(Button)).Cast<Button>().Where(b => !Scenes.QuietButtons.Contains(b.name)))
                 now[button] = "[" + button.name + "]";
             foreach (string line in Scenes.Status()) now[line] = line;
             foreach (var item in now.Where(i => !_seen.TryGetValue(i.Key, out string old) || old != i.Value))

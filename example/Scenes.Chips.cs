@@ -72,7 +72,7 @@ namespace BigTwo.Example
         /// <summary>The dealing game: swipe cards from the middle deck to the four seats.</summary>
         private static void Dealing(PopupThemXu themXu)
         {
-            // The avatars first: Unity wakes a object's scripts in order, and WaiterDiv seats the players as it wakes.
+            // The avatars first: Unity wakes an object's scripts in order, and WaiterDiv seats the players as it wakes.
             PlayerAvatars avatars = themXu.ChiaBai.AddComponent<PlayerAvatars>();
             WaiterDiv div = themXu.ChiaBai.AddComponent<WaiterDiv>();
             div.baseMoney = themXu.MainBody;
@@ -84,20 +84,20 @@ namespace BigTwo.Example
             div.card = Add<Image>("DealtCard", table, false).gameObject;
             div.handAnimation = Add<Animation>("DealHand", table);
             div.playerAvatar = avatars;
-            div.playerAvatar.PlayerObjs = new GameObject[4];
-            div.playerAvatar.AvatarImages = new Image[4];
-            div.playerAvatar.NameTexts = new Text[4];
-            div.playerAvatar.XuTexts = new Text[4];
+            avatars.PlayerObjs = new GameObject[4];
+            avatars.AvatarImages = new Image[4];
+            avatars.NameTexts = new Text[4];
+            avatars.XuTexts = new Text[4];
             div.backCards = new GameObject[4];
             string[] seatWays = { "down-left", "right", "up", "left" };
             for (int i = 0; i < 4; i++)
             {
-                GameObject seat = div.playerAvatar.PlayerObjs[i] = Obj("DealSeat" + i, table);
+                GameObject seat = avatars.PlayerObjs[i] = Obj("DealSeat" + i, table);
                 seat.transform.localPosition = Direction(seatWays[i]) * 250;
                 div.backCards[i] = Obj("DealBackCard", seat.transform);
-                div.playerAvatar.AvatarImages[i] = Add<Image>("DealAvatar", seat.transform);
-                div.playerAvatar.NameTexts[i] = Label("DealName" + i, seat.transform);
-                div.playerAvatar.XuTexts[i] = Label("DealChips" + i, seat.transform);
+                avatars.AvatarImages[i] = Add<Image>("DealAvatar", seat.transform);
+                avatars.NameTexts[i] = Label("DealName" + i, seat.transform);
+                avatars.XuTexts[i] = Label("DealChips" + i, seat.transform);
             }
             Button("DealBack", div.transform, div.ExitWaiterDiv);
 

@@ -9,8 +9,6 @@ namespace BigTwo.Example
 {
     public static partial class Scenes
     {
-        private static readonly Vector3[] SeatPlaces = { new Vector3(0, -3, 0), new Vector3(6, 0, 0), new Vector3(0, 3, 0), new Vector3(-6, 0, 0) };
-
         /// <summary>Scene 2, "Play": the table against three computer players.</summary>
         private static void Play()
         {
@@ -42,7 +40,6 @@ namespace BigTwo.Example
             for (int i = 0; i < 4; i++)
             {
                 GameObject seat = table.Players[i] = Obj("Seat" + i, canvas);
-                seat.transform.localPosition = SeatPlaces[i];
                 Add<Image>("BackCard", seat.transform);
                 Image avatar = avatars.AvatarImages[i] = Add<Image>("Avatar", seat.transform);
                 Obj("Border", avatar.transform);
@@ -94,8 +91,8 @@ namespace BigTwo.Example
             GameObject offer = Obj("VideoOffer", Obj("Prefabs", null, false).transform);
             offer.AddComponent<Image>();
             offer.AddComponent<Button>();
-            // The offer's countdown holds until the player answers.
-            offer.AddComponent<Animator>().states = "Fill:FillingVideoExitBehavior; DisAppear";
+            // The offer's fill runs out on the clock unless the player answers first; then it disappears.
+            offer.AddComponent<Animator>().states = "Appear=0.5>Filling; Filling=1/speedFill:FillingVideoExitBehavior>Idle; Idle; DisAppear=0.5:DisAppearBehavior>Gone";
             offer.AddComponent<FillVideoComponent>();
             Label("VideoOfferText", offer.transform);
             promote.VideoPrefab = offer;
@@ -114,6 +111,7 @@ namespace BigTwo.Example
                 Hand(table.Players[0]).ElementAtOrDefault(n - 1)?.GetComponent<Button>().onClick.Invoke();
             };
             StatusLines.Add(watch.Lines);
+            QuietButtons.Add("LaBai(Clone)");
             PlayChips(canvas);
         }
 
@@ -150,7 +148,7 @@ namespace BigTwo.Example
             internal Text[] Names;
             private readonly List<string> _log = new List<string>();
             private readonly List<GameObject>[] _held = new List<GameObject>[4];
-            private readonly bool[] _shown = new bool[8];
+            private readonly bool[] _chatting = new bool[4], _emoting = new bool[4];
             private readonly HashSet<GameObject> _effects = new HashSet<GameObject>();
             private int _voices, _faceUp, _events, _ads;
 
@@ -169,15 +167,15 @@ namespace BigTwo.Example
                     if (gone?.Count > 0) Note(Names[i].text + " plays " + string.Join(" ", gone.Select(Face)));
                     _held[i] = held;
                     GameObject chat = Table.Players[i].transform.Find("Chat").gameObject;
-                    if (chat.activeSelf && !_shown[i]) Note(Names[i].text + ": " + chat.GetComponentInChildren<Text>().text);
-                    _shown[i] = chat.activeSelf;
+                    if (chat.activeSelf && !_chatting[i]) Note(Names[i].text + ": " + chat.GetComponentInChildren<Text>().text);
+                    _chatting[i] = chat.activeSelf;
                     List<string> effects = Table.Players[i].transform.Find("Avatar").Cast<Transform>()
                         .Where(t => t.name.EndsWith("(Clone)") && t.gameObject.activeSelf && _effects.Add(t.gameObject))
                         .Select(t => t.GetComponent<Text>()?.text ?? t.name.Replace("(Clone)", "")).ToList();
                     if (effects.Count > 0) Note(Names[i].text + ": " + string.Join(" ", effects));
                     Image emotion = Table._emotionImages[i];
-                    if (emotion.gameObject.activeSelf && !_shown[4 + i]) Note(Names[i].text + " shows " + emotion.sprite.name);
-                    _shown[4 + i] = emotion.gameObject.activeSelf;
+                    if (emotion.gameObject.activeSelf && !_emoting[i]) Note(Names[i].text + " shows " + emotion.sprite.name);
+                    _emoting[i] = emotion.gameObject.activeSelf;
                 }
                 int ads = Interstitial.ShowCount;
                 if (ads > _ads) Note("an ad is shown");
@@ -197,6 +195,7 @@ namespace BigTwo.Example
 
             internal IEnumerable<string> Lines()
             {
+                Update();
                 var lines = new List<string>(_log);
                 _log.Clear();
                 lines.Add("hand: " + string.Join(" ", Hand(Table.Players[0]).Select(c => (c.transform.position.y > Table.Players[0].transform.position.y ? "^" : "") + Face(c))));

@@ -19,6 +19,9 @@ namespace BigTwo.Example
         /// <summary>Lines of state the player sees beside the texts (a match's hand), set by the scene's builder.</summary>
         internal static readonly List<Func<IEnumerable<string>>> StatusLines = new List<Func<IEnumerable<string>>>();
 
+        /// <summary>Names of buttons the host does not list (the cards, which `card N` taps), set by the scene's builder.</summary>
+        internal static readonly HashSet<string> QuietButtons = new HashSet<string>();
+
         public static void Register()
         {
             Engine.AddScene("Splash", () => Open(Splash));
@@ -31,6 +34,7 @@ namespace BigTwo.Example
         {
             Commands.Clear();
             StatusLines.Clear();
+            QuietButtons.Clear();
             build();
         }
 

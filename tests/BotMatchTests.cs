@@ -25,6 +25,7 @@ namespace BigTwo.Tests
         {
             using (new Fresh())
             {
+                Random.InitState(7);
                 foreach (string[] seats in new[] { new[] { "franc", "dollar", "dong", "yen" }, new[] { "other", "franc", "dollar", "dong" } })
                 {
                     var players = Enumerable.Range(0, 4).Select(i => new ThongTinNguoiChoi(100000, Names.TiengViet[i], i)).ToList();

@@ -1,10 +1,12 @@
 using System.Linq;
+using BigTwo;
 using BigTwo.Example;
 using BigTwo.NgonNgu;
 using Config;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 using Xunit;
 
 namespace BigTwo.Tests
@@ -35,6 +37,7 @@ namespace BigTwo.Tests
         {
             using (var game = new Fresh())
             {
+                // 100,000 chips is level 2: dealing pays 4,500, a video 9,000.
                 Host host = Player(game, 100000, "VietNam");
                 string shown = host.Execute("click MakeMoney");
                 Assert.Contains("ThemXuChips: 100.000", shown);
@@ -69,7 +72,7 @@ namespace BigTwo.Tests
                 Assert.Equal(2800, ZPlayerPrefs.GetLong("chipPlayer"));
                 host.Execute("click ButtonNo");
                 Assert.Null(Host.Visible<WaiterDiv>("ChiaBai"));
-                Assert.NotNull(Host.Visible<UnityEngine.UI.Button>("Dealer"));
+                Assert.NotNull(Host.Visible<Button>("Dealer"));
                 Assert.Empty(Engine.Exceptions);
             }
         }
@@ -115,6 +118,7 @@ namespace BigTwo.Tests
                 {
                     Host host = game.Start();
                     host.Execute("click MakeMoney");
+                    // The wait gives up after about 15 seconds of retries.
                     Assert.Contains(Say.PleaseRetry, host.Execute("click WatchVideo"));
                     Assert.Equal(1000, ZPlayerPrefs.GetLong("chipPlayer"));
 
@@ -167,19 +171,75 @@ namespace BigTwo.Tests
                 Host host = Player(game, 1000);
                 Run(host, "click MakeMoney", "click Purchase");
                 IAPButton pack = Host.Visible<IAPButton>("Pack1");
-                var messages = new[]
-                {
-                    (PurchaseFailureReason.DuplicateTransaction, Say.DuplicateTransaction), (PurchaseFailureReason.ExistingPurchasePending, Say.ExistingPurchasePending),
-                    (PurchaseFailureReason.PaymentDeclined, Say.PaymentDeclined), (PurchaseFailureReason.ProductUnavailable, Say.ProductUnavailable),
-                    (PurchaseFailureReason.PurchasingUnavailable, Say.PurchasingUnavailable), (PurchaseFailureReason.SignatureInvalid, Say.SignatureInvalid),
-                    (PurchaseFailureReason.Unknown, Say.Unknown), (PurchaseFailureReason.UserCancelled, Say.UserCancelled)
-                };
-                foreach (var (reason, message) in messages)
+                // Each reason has its message under the same name.
+                foreach (PurchaseFailureReason reason in System.Enum.GetValues(typeof(PurchaseFailureReason)))
                 {
                     pack.onPurchaseFailed.Invoke(new Product(pack.productId), reason);
-                    Assert.Contains("Message: " + message, host.Execute("wait 0"));
+                    Assert.Contains("Message: " + Say.GetType().GetProperty(reason.ToString()).GetValue(Say), host.Execute("wait 0"));
                 }
                 Assert.Equal(1000, ZPlayerPrefs.GetLong("chipPlayer"));
+            }
+        }
+
+        /// <summary>A table as the create-table popup leaves it; the seed makes the deal repeatable (3: Tim wins, 1065: a dragon beats him at the deal).</summary>
+        private static Host Table(Fresh game, int seed)
+        {
+            ZPlayerPrefs.SetLong("chipPlayer", 20000);
+            ZPlayerPrefs.SetLong("moneyBet", 500);
+            ZPlayerPrefs.SetInt("kieuChoi", (int)KieuChoi.DemLa);
+            ZPlayerPrefs.SetString("playerName", "Tim");
+            ZPlayerPrefs.SetInt("NguoiChoiDauTien", -1);
+            Random.InitState(seed);
+            return game.Start("Play");
+        }
+
+        /// <summary>Tim's change of chips after a won match whose offer to double always shows, taken or skipped through Lily.</summary>
+        private static long Win(string answer)
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Table(game, 3);
+                Host.Visible<VideoPromoteManager>("Table").probalityDouble = 99;
+                string shown = host.Execute("toggle Auto on");
+                Assert.Contains("VideoOfferText: " + Say.DoubleReward, shown);
+                Assert.Contains("LilySays: " + Say.SkipLily, shown);
+                Assert.Equal(20000, ZPlayerPrefs.GetLong("chipPlayer"));
+                host.Execute(answer);
+                Assert.Null(Host.Visible<Button>("VideoOffer(Clone)"));
+                Assert.Empty(Engine.Exceptions);
+                return ZPlayerPrefs.GetLong("chipPlayer") - 20000;
+            }
+        }
+
+        [Fact]
+        public void AfterAWinTheTakenOfferDoublesTheWinAndASkippedOneKeepsIt()
+        {
+            long kept = Win("click Lily");
+            Assert.True(kept > 0);
+            Assert.Equal(2 * kept, Win("click VideoOffer(Clone)"));
+        }
+
+        [Fact]
+        public void AfterALossTheTakenOfferWaivesTheLossAndARunOutFillKeepsIt()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Table(game, 1065);
+                Assert.Contains("VideoOfferText: " + Say.Exempt, host.Output());
+                host.Execute("click VideoOffer(Clone)");
+                Assert.Equal(20000, ZPlayerPrefs.GetLong("chipPlayer"));
+                Assert.Equal(1, ZPlayerPrefs.GetFloat("timeWatchVideo"));
+                Assert.NotNull(Host.Visible<Button>("PlayAgain"));
+
+                game.Restart();
+                host = Table(game, 1065);
+                Assert.NotNull(Host.Visible<Button>("VideoOffer(Clone)"));
+                // The fill lasts 1 / speedShow seconds after a half-second appearance.
+                host.Execute("wait 6");
+                Assert.Null(Host.Visible<Button>("VideoOffer(Clone)"));
+                Assert.True(ZPlayerPrefs.GetLong("chipPlayer") < 20000);
+                Assert.Equal(1, ZPlayerPrefs.GetFloat("timeWatchVideo"));
+                Assert.Empty(Engine.Exceptions);
             }
         }
     }
