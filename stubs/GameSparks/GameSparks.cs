@@ -163,6 +163,12 @@ namespace GameSparks.Core
             request["@class"] = type;
         }
 
+        protected RequestType Set(string key, JsonNode value)
+        {
+            request[key] = value;
+            return (RequestType)(object)this;
+        }
+
         public void Send(Action<ResponseType> callback)
         {
             ResponseType response = new ResponseType { json = GSServer.Answer(request) };
@@ -179,17 +185,8 @@ namespace GameSparks.Api.Requests
         {
         }
 
-        public AuthenticationRequest SetUserName(string userName)
-        {
-            request["userName"] = userName;
-            return this;
-        }
-
-        public AuthenticationRequest SetPassword(string password)
-        {
-            request["password"] = password;
-            return this;
-        }
+        public AuthenticationRequest SetUserName(string userName) { return Set("userName", userName); }
+        public AuthenticationRequest SetPassword(string password) { return Set("password", password); }
     }
 
     public class RegistrationRequest : GSTypedRequest<RegistrationRequest, RegistrationResponse>
@@ -198,23 +195,9 @@ namespace GameSparks.Api.Requests
         {
         }
 
-        public RegistrationRequest SetUserName(string userName)
-        {
-            request["userName"] = userName;
-            return this;
-        }
-
-        public RegistrationRequest SetPassword(string password)
-        {
-            request["password"] = password;
-            return this;
-        }
-
-        public RegistrationRequest SetDisplayName(string displayName)
-        {
-            request["displayName"] = displayName;
-            return this;
-        }
+        public RegistrationRequest SetUserName(string userName) { return Set("userName", userName); }
+        public RegistrationRequest SetPassword(string password) { return Set("password", password); }
+        public RegistrationRequest SetDisplayName(string displayName) { return Set("displayName", displayName); }
     }
 
     public class DeviceAuthenticationRequest : GSTypedRequest<DeviceAuthenticationRequest, AuthenticationResponse>
@@ -230,23 +213,9 @@ namespace GameSparks.Api.Requests
         {
         }
 
-        public LogEventRequest SetEventKey(string eventKey)
-        {
-            request["eventKey"] = eventKey;
-            return this;
-        }
-
-        public LogEventRequest SetEventAttribute(string name, string value)
-        {
-            request[name] = value;
-            return this;
-        }
-
-        public LogEventRequest SetEventAttribute(string name, GSData value)
-        {
-            request[name] = value.node.DeepClone();
-            return this;
-        }
+        public LogEventRequest SetEventKey(string eventKey) { return Set("eventKey", eventKey); }
+        public LogEventRequest SetEventAttribute(string name, string value) { return Set(name, value); }
+        public LogEventRequest SetEventAttribute(string name, GSData value) { return Set(name, value.node.DeepClone()); }
     }
 
     public class LeaderboardDataRequest : GSTypedRequest<LeaderboardDataRequest, LeaderboardDataResponse>
@@ -255,17 +224,8 @@ namespace GameSparks.Api.Requests
         {
         }
 
-        public LeaderboardDataRequest SetLeaderboardShortCode(string shortCode)
-        {
-            request["leaderboardShortCode"] = shortCode;
-            return this;
-        }
-
-        public LeaderboardDataRequest SetEntryCount(long entryCount)
-        {
-            request["entryCount"] = entryCount;
-            return this;
-        }
+        public LeaderboardDataRequest SetLeaderboardShortCode(string shortCode) { return Set("leaderboardShortCode", shortCode); }
+        public LeaderboardDataRequest SetEntryCount(long entryCount) { return Set("entryCount", entryCount); }
     }
 
     public class AroundMeLeaderboardRequest : GSTypedRequest<AroundMeLeaderboardRequest, AroundMeLeaderboardResponse>
@@ -274,17 +234,8 @@ namespace GameSparks.Api.Requests
         {
         }
 
-        public AroundMeLeaderboardRequest SetLeaderboardShortCode(string shortCode)
-        {
-            request["leaderboardShortCode"] = shortCode;
-            return this;
-        }
-
-        public AroundMeLeaderboardRequest SetEntryCount(long entryCount)
-        {
-            request["entryCount"] = entryCount;
-            return this;
-        }
+        public AroundMeLeaderboardRequest SetLeaderboardShortCode(string shortCode) { return Set("leaderboardShortCode", shortCode); }
+        public AroundMeLeaderboardRequest SetEntryCount(long entryCount) { return Set("entryCount", entryCount); }
     }
 }
 
