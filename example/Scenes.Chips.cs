@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -130,7 +129,7 @@ namespace BigTwo.Example
         {
             AdMobManager ads = Object.FindObjectOfType<AdMobManager>();
             if (ads == null) return new string[0];
-            var banner = (BannerView)typeof(AdMobManager).GetField("bannerView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ads);
+            var banner = Field<BannerView>(ads, "bannerView");
             return new[] { "banner ad: " + (banner?.IsShown == true ? "shown" : "hidden") };
         }
     }

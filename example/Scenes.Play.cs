@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
@@ -155,7 +154,7 @@ namespace BigTwo.Example
             /// <summary>The interstitial AdMobManager shows (the ad stand-in counts its shows).</summary>
             private static InterstitialAd Interstitial
             {
-                get { return (InterstitialAd)typeof(AdMobManager).GetField("interstitial", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AdMobManager.Instance); }
+                get { return Field<InterstitialAd>(AdMobManager.Instance, "interstitial"); }
             }
 
             private void Update()

@@ -51,6 +51,12 @@ namespace BigTwo.Example
                 foreach (string line in lines()) yield return line;
         }
 
+        /// <summary>A private field of a script, read the way a player reads the screen (the ads the AdMob manager holds).</summary>
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+        }
+
         internal static GameObject Obj(string name, Transform parent = null, bool active = true)
         {
             var go = new GameObject(name);
