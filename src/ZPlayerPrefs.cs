@@ -2,8 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// PlayerPrefs under the same keys; a long is stored as a string. Every Set raises Change with
-/// the key. The password and salt are kept but nothing is encrypted.
+/// PlayerPrefs under keys of their own (the key behind a prefix), so that a PlayerPrefs value of the
+/// same name is another value; a long is stored as a string. Every Set raises Change with the key.
+/// The password and salt are kept but nothing is encrypted.
 /// </summary>
 public static class ZPlayerPrefs
 {
@@ -11,6 +12,8 @@ public static class ZPlayerPrefs
 
     private static string _password;
     private static string _salt;
+
+    private const string Prefix = "ZPlayerPrefs.";
 
     public static void Initialize(string password, string salt)
     {
@@ -20,46 +23,46 @@ public static class ZPlayerPrefs
 
     public static int GetInt(string key)
     {
-        return PlayerPrefs.GetInt(key);
+        return PlayerPrefs.GetInt(Prefix + key);
     }
 
     public static void SetInt(string key, int value)
     {
-        PlayerPrefs.SetInt(key, value);
+        PlayerPrefs.SetInt(Prefix + key, value);
         OnChange(key);
     }
 
     public static long GetLong(string key)
     {
-        string s = PlayerPrefs.GetString(key);
+        string s = PlayerPrefs.GetString(Prefix + key);
         return s == "" ? 0 : long.Parse(s);
     }
 
     public static void SetLong(string key, long value)
     {
-        PlayerPrefs.SetString(key, value.ToString());
+        PlayerPrefs.SetString(Prefix + key, value.ToString());
         OnChange(key);
     }
 
     public static float GetFloat(string key)
     {
-        return PlayerPrefs.GetFloat(key);
+        return PlayerPrefs.GetFloat(Prefix + key);
     }
 
     public static void SetFloat(string key, float value)
     {
-        PlayerPrefs.SetFloat(key, value);
+        PlayerPrefs.SetFloat(Prefix + key, value);
         OnChange(key);
     }
 
     public static string GetString(string key)
     {
-        return PlayerPrefs.GetString(key);
+        return PlayerPrefs.GetString(Prefix + key);
     }
 
     public static void SetString(string key, string value)
     {
-        PlayerPrefs.SetString(key, value);
+        PlayerPrefs.SetString(Prefix + key, value);
         OnChange(key);
     }
 

@@ -24,8 +24,8 @@ namespace BigTwo.Tests
             Environment.SetEnvironmentVariable("BIGTWO_DEVICE_ID", device);
             Environment.SetEnvironmentVariable("BIGTWO_DATA", Path.Combine(game.Dir, device));
             Environment.SetEnvironmentVariable("GAMESPARKS_DATA", Path.Combine(game.Dir, "gamesparks.json"));
-            PlayerPrefs.SetString("playerName", name);
-            PlayerPrefs.SetString("chipPlayer", chips.ToString());
+            ZPlayerPrefs.SetString("playerName", name);
+            ZPlayerPrefs.SetLong("chipPlayer", chips);
             PlayerPrefs.Save();
             return game.Start();
         }

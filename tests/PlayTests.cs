@@ -79,7 +79,7 @@ namespace BigTwo.Tests
                     Assert.Contains(paid, shown);
                 Assert.Equal(28994, ZPlayerPrefs.GetLong("chipPlayer"));
                 Assert.True(ZPlayerPrefs.GetFloat("timePlayer") > 0);
-                Assert.Contains("\"moneyChange\":[8994,-3500,-4994,-500]", ZPlayerPrefs.GetString("savedMatchs"));
+                Assert.Contains("\"moneyChange\":[8994,-3500,-4994,-500]", PlayerPrefs.GetString("savedMatchs"));
                 Assert.Contains(Say.LevelUp, shown);
                 Assert.Contains("an ad is shown", shown);
                 Assert.Contains("[PlayAgain]", shown);
