@@ -26,10 +26,13 @@ public class GameSparksManager : Singleton<GameSparksManager>
         }
         else
         {
-            GS.GameSparksAvailable = (available) =>
+            Action<bool> handler = null;
+            handler = (available) =>
             {
+                GS.GameSparksAvailable -= handler;
                 WaitAvailableAction(action);
             };
+            GS.GameSparksAvailable += handler;
         }
     }
     public void WaitAuthenticationAction(Action action)
@@ -40,13 +43,16 @@ public class GameSparksManager : Singleton<GameSparksManager>
         }
         else
         {
-            GS.GameSparksAuthenticated = (authentication) =>
+            Action<string> handler = null;
+            handler = (authentication) =>
             {
                 if (GS.Authenticated)
                 {
+                    GS.GameSparksAuthenticated -= handler;
                     WaitAuthenticationAction(action);
                 }
             };
+            GS.GameSparksAuthenticated += handler;
         }
     }
     public void PlayerAuthentication(Action success = null, bool ReAuthentication = false)
@@ -259,10 +265,13 @@ public class GameSparksManager : Singleton<GameSparksManager>
 
         if (!GS.Authenticated)
         {
-            GS.GameSparksAvailable = (available) =>
+            Action<bool> handler = null;
+            handler = (available) =>
             {
+                GS.GameSparksAvailable -= handler;
                 DeviceAuthentication();
             };
+            GS.GameSparksAvailable += handler;
         }
     }
 
@@ -417,13 +426,16 @@ public class GameSparksManager : Singleton<GameSparksManager>
                 }
                 else
                 {
-                    GS.GameSparksAuthenticated = (authetication) =>
+                    Action<string> handler = null;
+                    handler = (authetication) =>
                     {
                         if (GS.Authenticated)
                         {
+                            GS.GameSparksAuthenticated -= handler;
                             SyncLeader(typeLeader, actionSuccess, actionFailed);
                         }
                     };
+                    GS.GameSparksAuthenticated += handler;
                 }
                 break;
             case TypeLeader.MyRank:
@@ -477,13 +489,16 @@ public class GameSparksManager : Singleton<GameSparksManager>
                 }
                 else
                 {
-                    GS.GameSparksAuthenticated = (authetication) =>
+                    Action<string> handler = null;
+                    handler = (authetication) =>
                     {
                         if (GS.Authenticated)
                         {
+                            GS.GameSparksAuthenticated -= handler;
                             SyncLeader(typeLeader, actionSuccess, actionFailed);
                         }
                     };
+                    GS.GameSparksAuthenticated += handler;
                 }
                 break;
         }

@@ -133,6 +133,27 @@ namespace BigTwo.Tests
         }
 
         [Fact]
+        public void EachSyncAndWaiterAskedBeforeSignInRunsOnceWhenItCompletes()
+        {
+            using (var game = new Fresh())
+            {
+                game.Start();
+                game.Restart();
+                var ran = new List<string>();
+                foreach (TypeLeader type in new[] { TypeLeader.Top, TypeLeader.MyRank })
+                    GameSparksManager.Instance.SyncLeader(type, (board, t) => ran.Add(t.ToString()), () => ran.Add("failed"));
+                GameSparksManager.Instance.WaitAuthenticationAction(() => ran.Add("waiter"));
+
+                GameSparksManager.Instance.PlayerAuthentication();
+                Engine.RunUntilIdle();
+                GameSparksManager.Instance.PlayerAuthentication();
+                Engine.RunUntilIdle();
+
+                Assert.Equal(new[] { "waiter", "Top", "MyRank" }, ran);
+            }
+        }
+
+        [Fact]
         public void AFailedSyncKeepsTheCachedBoard()
         {
             using (var game = new Fresh())
