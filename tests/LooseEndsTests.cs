@@ -57,6 +57,24 @@ namespace BigTwo.Tests
         }
 
         [Fact]
+        public void ATimerStoppedByItsOwnCallbackLetsTheNextTimerRun()
+        {
+            var controller = new TimerController();
+            var first = new UnityTimer();
+            var second = new UnityTimer();
+            int fired = 0;
+            first.SetController(controller);
+            second.SetController(controller);
+            first.Initialize(0, first.Stop);
+            second.Initialize(0, () => fired++);
+            controller.Initialize();
+            Thread.Sleep(10);
+
+            controller.Update();
+            Assert.Equal(1, fired);
+        }
+
+        [Fact]
         public void UtilHelpersWorkThroughTheStandIns()
         {
             CultureInfo culture = CultureInfo.CurrentCulture;

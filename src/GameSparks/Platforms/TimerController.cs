@@ -21,9 +21,8 @@ namespace GameSparks.Platforms
             long diff = DateTime.UtcNow.Ticks  - timeOfLastUpdate;
             timeOfLastUpdate += diff;
 
-            // Timers must not be added or removed while this loop runs, or List enumeration
-            // throws; a callback that calls Stop does exactly that.
-            foreach (IControlledTimer timer in timers)
+            // A copy is walked, so a callback may Stop its timer (removing it from the list).
+            foreach (IControlledTimer timer in timers.ToArray())
                 timer.Update(diff);
         }
 
