@@ -158,12 +158,14 @@ public class AdVideoManager : Singleton<AdVideoManager> {
 			NotiBoard.OpenNoti (BigTwo.NgonNgu.NgonNguFactory.Instance.VideoSkiped, BigTwo.NgonNgu.NgonNguFactory.Instance.Alert);
 
 			OnAdFinished (sender, args);
+			_watchingVideo = false;
 		};
 		n.OnAdLimited += (sender, args) => {
 			NotiBoard.OpenNoti (BigTwo.NgonNgu.NgonNguFactory.Instance.CantShowVideo, BigTwo.NgonNgu.NgonNguFactory.Instance.Error);
 			Debug.LogError("The ad failed to be shown.");
 
 			OnAdFinished (sender, args);
+			_watchingVideo = false;
 		};
 		n.OnAdLoaded += (sender, args) => {
 
