@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using BigTwo;
 using BigTwo.Example;
@@ -140,6 +141,27 @@ namespace BigTwo.Tests
                 {
                     Advertisement.NoFill = false;
                 }
+            }
+        }
+
+        [Fact]
+        public void TheUnityNetworkReportsItsLoadedAdAndAnUnknownNameFallsBackWithItsEvents()
+        {
+            using (new Fresh())
+            {
+                var seen = new List<string>();
+                var unity = new MyAd.MyAdNetwork("Unity");
+                var fallback = new MyAd.MyAdNetwork("AdColony");
+                unity.OnAdLoaded += (s, e) => seen.Add("Unity loaded");
+                fallback.OnAdClosed += (s, e) => seen.Add("fallback closed");
+                unity.CreateAd();
+                fallback.CreateAd();
+                Engine.RunUntilIdle();
+                fallback.PlayAd();
+                Engine.RunUntilIdle();
+
+                Assert.Equal(new[] { "Unity loaded", "fallback closed" }, seen);
+                Assert.Empty(Engine.Exceptions);
             }
         }
 

@@ -26,7 +26,10 @@ namespace MyAd
             switch (typeNetwork)
             {
                 case ("Unity"):
-                    network = new UnityAdAdapter();
+                    // A MonoBehaviour lives on a game object; this one outlasts scenes, as its owner does.
+                    UnityEngine.GameObject host = new UnityEngine.GameObject("UnityAdAdapter");
+                    UnityEngine.Object.DontDestroyOnLoad(host);
+                    network = host.AddComponent<UnityAdAdapter>();
                     break;
                 case ("Adcolony"):
                     network = new AdcolonyAdapter();
@@ -34,11 +37,11 @@ namespace MyAd
                 default:
                     break;
             }
-            // An unrecognised name falls back to AdColony. In that case AddHandle is never called,
-            // so none of this object's events fire.
+            // An unrecognised name falls back to AdColony, whose events are forwarded too.
             if (network == null)
             {
                 network = new AdcolonyAdapter();
+                AddHandle();
             }
             else
             {

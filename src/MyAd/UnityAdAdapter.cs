@@ -82,6 +82,7 @@ namespace MyAd
         public void LoadAd(string adUnitId = "")
         {
             Init();
+            StartCoroutine(LoadAdCoroutine());
         }
 
         public void PlayAd()
