@@ -38,7 +38,8 @@ public class AdMobManager : Singleton<AdMobManager>
 	}
 
 	public void LoadInterstitial(){
-		interstitial.LoadAd (requestInterstitial);
+		// An interstitial is single-use, so a new one is made and loaded.
+		RequestInterstitial ();
 	}
 
 	public void ShowBanner() {
@@ -72,7 +73,7 @@ public class AdMobManager : Singleton<AdMobManager>
 	}
 
 	public bool IsLoadInterstitial () {
-		// Starts a reload when not loaded; the result reflects only the current state.
+		// Starts loading a new interstitial when not loaded; the result reflects only the current state.
 		if (interstitial != null && !interstitial.IsLoaded ()) {
 			LoadInterstitial ();
 		}
