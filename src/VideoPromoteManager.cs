@@ -152,10 +152,14 @@ public class VideoPromoteManager : MonoBehaviour
 
     /// <summary>
     /// The reward depends on this instance's typePromote. DoubleBet changes no coins here but still
-    /// counts as rewarded.
+    /// counts as rewarded. Only the video the offer started (isDone false since the click) counts.
     /// </summary>
     private void OnAdRewarded(object sender, EventArgs args)
     {
+        if (isDone)
+        {
+            return;
+        }
         switch (typePromote)
         {
             case TypePromoteVideo.DoubleWin:

@@ -242,6 +242,22 @@ namespace BigTwo.Tests
         }
 
         [Fact]
+        public void AMoneyVideoAtTheTableAfterASkippedOfferPaysOnlyTheVideo()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Table(game, 3);
+                Host.Visible<VideoPromoteManager>("Table").probalityDouble = 99;
+                Run(host, "toggle Auto on", "click Lily");
+                long chips = ZPlayerPrefs.GetLong("chipPlayer");
+                ZPlayerPrefs.SetLong("moneyBet", chips + 1);
+                string shown = Run(host, "click PlayAgain", "click ButtonOk", "click WatchVideo");
+                Assert.Contains(Say.Watched, shown);
+                Assert.Equal(chips + new Parameters().VideoSalary, ZPlayerPrefs.GetLong("chipPlayer"));
+            }
+        }
+
+        [Fact]
         public void AfterALossTheTakenOfferWaivesTheLossAndARunOutFillKeepsIt()
         {
             using (var game = new Fresh())
