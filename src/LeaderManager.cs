@@ -116,8 +116,8 @@ public class LeaderManager : MonoBehaviour
             {
                 leaders[PositionList][i].AvatarID = Convert.ToInt16(arr[0]);
                 leaders[PositionList][i].ChipPlayer = (long)Convert.ToDouble(arr[1]);
-                leaders[PositionList][i].DisplayName = arr[2];
-                leaders[PositionList][i].UserId = arr[3];
+                leaders[PositionList][i].DisplayName = string.Join(":", arr, 2, arr.Length - 3);
+                leaders[PositionList][i].UserId = arr[arr.Length - 1];
             }
             leaders[PositionList][i].Avatar = AvatarSprites.GetSprite(leaders[PositionList][i].AvatarID);
             if (myId == leaders[PositionList][i].UserId)
