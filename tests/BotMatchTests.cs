@@ -41,5 +41,26 @@ namespace BigTwo.Tests
                 }
             }
         }
+
+        // Seat 1, down to three cards, plays a pair of sixes. Dong and franc hold their pair of sevens
+        // split between two straights; yen keeps its kings, which would leave its threes stranded.
+        [Theory]
+        [InlineData("dong", "0,5,8,12,16,17", "16,17")]
+        [InlineData("franc", "0,5,8,12,16,17", "16,17")]
+        [InlineData("yen", "0,1,20,21,40,41", "20,21")]
+        public void AComputerPlayerAnswersAPairWithTheRightPairOfItsHand(string ai, string hand, string answer)
+        {
+            AITheHeMoi player = AIFactory.SinhAI(0, ai, 1f, null, null);
+            player.TaoVanBaiMoi(hand.Split(',').Select(int.Parse).ToList());
+            HitCard last = null;
+            foreach (string play in new[] { "24,29,34,39,43", "44,45,46", "13,14" })
+            {
+                List<int> cards = play.Split(',').Select(int.Parse).ToList();
+                last = new HitCard(GameRules.KiemTraBaiHopLe(new List<int>(cards)), 1, 0, cards);
+                player.PlayerDanhBai(last);
+            }
+
+            Assert.Equal(answer, string.Join(",", player.SuyNghiDanh(last)?.ListCard.OrderBy(c => c) ?? Enumerable.Empty<int>()));
+        }
     }
 }

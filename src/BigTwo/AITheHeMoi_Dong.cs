@@ -208,9 +208,9 @@ namespace BigTwo
                     // combinations and search the whole hand.
                     if (_soLaBaiConLai[lastCard.PlayerHit] <= _requireChanDau)
                     {
-                        // Uses the locally scanned list, which ScanXuLy has already cleared out;
-                        // the wider scan runs on that list.
-                        List<HitCard> listQuetAllowFloat = QuetBai.Scan(danhSachLocal, lastCard);
+                        // ScanXuLy has emptied danhSachLocal, so the wider scan gets a fresh copy
+                        // of the hand.
+                        List<HitCard> listQuetAllowFloat = QuetBai.Scan(new List<int>(_danhSachBaiHienTai), lastCard);
                         if (listQuetAllowFloat != null)
                         {
                             foreach (var item in listQuetAllowFloat)

@@ -309,7 +309,8 @@ namespace BigTwo
                 if (card == null && lastCard != null &&
                     _soLaBaiConLai[lastCard.PlayerHit] <= _requireChanDau)
                 {
-                    var sources = QuetBai.Scan(cloneDsHienTai, lastCard);
+                    // ScanXuLy has emptied cloneDsHienTai, so the rescan gets a fresh copy.
+                    var sources = QuetBai.Scan(new List<int>(_danhSachBaiHienTai), lastCard);
                     if (sources != null)
                     {
                         foreach (var x in sources)

@@ -108,24 +108,26 @@ namespace BigTwo
                     }
                 case 2:
                     List<HitCard> all_nuoc_co_the_di_2 = new List<HitCard>();
-                    // These names all point to the same list, so removing cards for one candidate
-                    // also removes them for the candidates scanned after it.
-                    var dsHienTai_Hai_1 = danhSachQuanBai;  
+                    // The scans below consume a copy, so the fallback still sees the whole hand;
+                    // dsHienTai_Hai keeps the hand less its fours and threes, and each candidate is
+                    // judged on its own copy of that.
+                    var dsHienTai_Hai_1 = new List<int>(danhSachQuanBai);
 
                     all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(4, dsHienTai_Hai_1));
                     all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(3, dsHienTai_Hai_1));
-                    var dsHienTai_Hai = dsHienTai_Hai_1;
+                    var dsHienTai_Hai = new List<int>(dsHienTai_Hai_1);
 
                     all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(2, dsHienTai_Hai_1));
                     // Always true, since a count is never negative.
                     if (all_nuoc_co_the_di.Count >= 0) {
                         for (int a = all_nuoc_co_the_di.Count - 1; a >= 0; a--) {
-                            List<int> dsHienTai_Hai_2 = dsHienTai_Hai;
+                            List<int> dsHienTai_Hai_2 = new List<int>(dsHienTai_Hai);
                             if (GameRules.SoSanh(all_nuoc_co_the_di[a], lastCard)) {
 
                                 foreach (int j in all_nuoc_co_the_di[a].ListCard) {
                                     dsHienTai_Hai_2.Remove(j);
                                 }
+                                all_nuoc_co_the_di_2.Clear();
                                 all_nuoc_co_the_di_2.AddRange(QuetBai.QuetKhap(2, dsHienTai_Hai_2));
                                 if (all_nuoc_co_the_di_2.Count == 0) { 
                                     return all_nuoc_co_the_di[a];
