@@ -59,9 +59,9 @@ namespace BigTwo
             base.PlayerDanhBai(h);
             _soLaBaiConLai[h.PlayerHit] -= h.ListCard.Count;
 
-            // Steps down past every played card, so after 51 and 50 are played together the value
-            // becomes 49. Cards played earlier and already skipped stay counted as played.
-            while (h.ListCard.Contains(LaBaiChu_Le))
+            // Steps down past every card played this deal (h is already in the list), so after 51
+            // and 50 are played, together or in different turns, the value becomes 49.
+            while (_danhSachBaiDaDanh.Exists(x => x.ListCard.Contains(LaBaiChu_Le)))
             {
                 LaBaiChu_Le--;
             }
@@ -97,7 +97,7 @@ namespace BigTwo
             List<HitCard> listQuet = ScanXuLy(danhSachLocal);
             HitCard resultCard = null;
 
-            // Smallest card count of any player, this one included.
+            // Smallest card count of any other player.
             int soQuanBaiConLaiItNhat = SoQuanBaiNhoNhat_AllPlayer;
             if (listQuet != null)
             {
@@ -268,11 +268,11 @@ namespace BigTwo
             {
                 // Stays int.MaxValue if no deal has filled the dictionary yet.
                 int min = int.MaxValue;
-                foreach (var item in _soLaBaiConLai.Values)
+                foreach (var item in _soLaBaiConLai)
                 {
-                    if (item < min)
+                    if (item.Key != _index && item.Value < min)
                     {
-                        min = item;
+                        min = item.Value;
                     }
                 }
                 return min;

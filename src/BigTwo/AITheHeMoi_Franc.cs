@@ -66,10 +66,9 @@ namespace BigTwo
 
             _soLaBaiConLai[h.PlayerHit] -= h.ListCard.Count;
 
-            // Loops rather than decrementing once. With 51 and 50 both in one play the value ends
-            // at 49. It skips only cards in this play, so a top card played in an earlier turn is
-            // not passed over here.
-            while (h.ListCard.Contains(LaBaiChu_Le))
+            // Loops rather than decrementing once. With 51 and 50 both played, in this play or an
+            // earlier one, the value ends at 49.
+            while (h.ListCard.Contains(LaBaiChu_Le) || !_memoryCard[LaBaiChu_Le])
             {
                 LaBaiChu_Le--;
             }
@@ -363,19 +362,18 @@ namespace BigTwo
         }
 
         /// <summary>
-        /// Fewest cards left in any seat, this one included. It is int.MaxValue before the counts
-        /// are filled.
+        /// Fewest cards left in any other seat. It is int.MaxValue before the counts are filled.
         /// </summary>
         private int SoQuanBaiNhoNhat_AllPlayer
         {
             get
             {
                 var min = int.MaxValue;
-                foreach(var value in _soLaBaiConLai.Values)
+                foreach(var value in _soLaBaiConLai)
                 {
-                    if (value < min)
+                    if (value.Key != _index && value.Value < min)
                     {
-                        min = value;
+                        min = value.Value;
                     }
                 }
 
