@@ -80,9 +80,8 @@ public class FirstRun : MonoBehaviour {
 		if (ZPlayerPrefs.GetString("language") != "vietnamese")
 			return;
 		// The bonus is offered only to the Vietnamese language setting and only before the fixed
-		// cutoff; DateTime.Parse uses the device culture, so a culture that reads this string
-		// differently can throw or move the cutoff.
-		if(DateTime.Compare(DateTime.Parse("03/30/2018 00:00:00 AM"), DateTime.Now) == 1){
+		// cutoff; the cutoff is read month-first whatever the device culture.
+		if(DateTime.Compare(DateTime.Parse("03/30/2018 00:00:00 AM", System.Globalization.CultureInfo.InvariantCulture), DateTime.Now) == 1){
 			Singleton<GameSparksManager>.Instance.ThuongTet(
 				() =>{
 					NotiBoard.OpenNoti("Hãy truy cập game hằng ngày để nhận lì xì tết Mậu Tuất 2018 nhé.\n"

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -32,6 +33,33 @@ namespace BigTwo.Tests
 
                 Assert.Single(Accounts(game));
                 Assert.Equal("MenuStart", SceneManager.GetActiveScene().name);
+            }
+        }
+
+        [Fact]
+        public void AVietnamesePlayerOnADayFirstDeviceStartsAgainWithoutAnError()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("vi-VN");
+            try
+            {
+                using (var game = new Fresh())
+                {
+                    var host = game.Start();
+                    foreach (string line in new[] { "click VietNam", "click LanguageNext", "type Name An", "click NameNext", "choose Avatar 0", "click AvatarStart", "click ButtonOk" })
+                        host.Execute(line);
+                    ZPlayerPrefs.SetInt("NguoiChoiDauTien", 2);
+                    PlayerPrefs.Save();
+                    game.Restart();
+                    game.Start();
+
+                    Assert.Empty(Engine.Exceptions);
+                    Assert.Equal(-1, ZPlayerPrefs.GetInt("NguoiChoiDauTien"));
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
 
