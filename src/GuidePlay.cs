@@ -34,8 +34,8 @@ public class GuidePlay : GuideGame
         foreach (Button bt in GetComponentsInChildren<Button>())
         {
             bt.enabled = true;
-            // Listeners are never removed here, so a press also runs every action passed to
-            // earlier calls.
+            // The action of an earlier call is dropped, so a press runs only this one.
+            bt.onClick.RemoveAllListeners();
             bt.onClick.AddListener(delegate { onClick(); });
         }    
     }

@@ -214,6 +214,20 @@ namespace BigTwo.Tests
         }
 
         [Fact]
+        public void LilyShownAgainRunsOnlyTheLatestAction()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Table(game, 3);
+                var pressed = new List<string>();
+                GuidePlay.Instance.ShowGuide("one", () => pressed.Add("one"));
+                GuidePlay.Instance.ShowGuide("two", () => pressed.Add("two"));
+                host.Execute("click Lily");
+                Assert.Equal(new[] { "two" }, pressed);
+            }
+        }
+
+        [Fact]
         public void PlayAgainKeepsTheOpponentsAndReplacesOneWhoCannotCoverTheStake()
         {
             using (var game = new Fresh())
