@@ -275,6 +275,21 @@ namespace BigTwo.Tests
         }
 
         [Fact]
+        public void AFaderPlacedInTheTableSceneGoesWithItAndTheMenuStillOpensTheTable()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Table(game, 3);
+                new GameObject("ScreenFader").AddComponent<ScreenFaderSingleton>();
+                Run(host, "key Escape", "click ButtonYes");
+                Assert.Equal("MenuStart", SceneManager.GetActiveScene().name);
+                Run(host, "click CreateTable", "click Play");
+                Assert.Equal("Play", SceneManager.GetActiveScene().name);
+                Assert.Empty(Engine.Exceptions);
+            }
+        }
+
+        [Fact]
         public void AnOpponentWithTheLowestCardOpensAtOnceAndOpponentsReactAndSpeakWhileVoiceIsOn()
         {
             using (var game = new Fresh())
