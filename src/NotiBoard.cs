@@ -239,10 +239,11 @@ public class NotiBoard : MonoBehaviour
             button.gameObject.SetActive(true);
             button.onClick.AddListener(() =>
             {
-                close.Invoke();
                 // Hides the panel instead of destroying it; notiBoard still points at it, so the
-                // next open or DestroyNoti removes it.
+                // next open or DestroyNoti removes it. Hidden before the callback, so a board the
+                // callback opens stays.
                 notiBoard.SetActive(false);
+                close.Invoke();
             });
         }
         else

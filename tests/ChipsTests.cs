@@ -107,6 +107,17 @@ namespace BigTwo.Tests
         }
 
         [Fact]
+        public void ABoardOpenedWhenTheLoadingNoticeIsClosedStaysOnScreen()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Player(game, 1000);
+                NotiBoard.OpenLoading(Say.Loading, () => NotiBoard.OpenNoti(Say.PleaseRetry));
+                Assert.Contains(Say.PleaseRetry, host.Execute("click ButtonClose"));
+            }
+        }
+
+        [Fact]
         public void WithNoAdLoadedTheLoadingNoticeWaitsUntilAnAdLoadsOrItIsClosed()
         {
             using (var game = new Fresh())
