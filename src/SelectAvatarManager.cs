@@ -61,9 +61,9 @@ public class SelectAvatarManager : MonoBehaviour {
     public void SetAvatar(GameObject avatarElement) {
         nameAvatar = avatarElement.GetComponent<Image>().sprite.name;
 
-        // Set alpha
-        avatarElement.GetComponent<Image>().color = new Color32(255, 255, 255, 150);
+        // Set alpha: the last icon is restored first, so an icon tapped again stays dimmed
         lastAvatarElement.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
+        avatarElement.GetComponent<Image>().color = new Color32(255, 255, 255, 150);
 
         // Set border
         borderAvatarElement.transform.localPosition = avatarElement.transform.localPosition;
