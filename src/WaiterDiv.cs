@@ -56,6 +56,7 @@ public class WaiterDiv : MonoBehaviour {
 		pos1 = Vector2.zero;
 		pos2 = Vector2.zero;
 		deltaPos = Vector2.zero;
+		angle = 180f;
 		// Destroys cards from the previous round before count is used again; count was already
 		// reset to 0 above, so this loop does nothing here.
 		destroyCard ();
