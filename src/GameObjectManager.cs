@@ -997,15 +997,15 @@ public class GameObjectManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Effects are hidden, not destroyed, so end-match objects stay in the scene after the list
-    /// forgets them. The null check covers objects Unity has already destroyed.
+    /// Effects are destroyed before the list forgets them. The null check covers objects Unity has
+    /// already destroyed.
     /// </summary>
     private void XoaAllTextVaParticle()
     {
         for (int i = 0; i < _listTextParticle.Count; i++)
         {
             if (_listTextParticle[i] != null)
-                _listTextParticle[i].SetActive(false);
+                Destroy(_listTextParticle[i]);
         }
         _listTextParticle.Clear();
     }
@@ -1018,7 +1018,7 @@ public class GameObjectManager : MonoBehaviour
         for (int i = 0; i < _listTextMoney.Count; i++)
         {
             if (_listTextMoney[i] != null)
-                _listTextMoney[i].SetActive(false);
+                Destroy(_listTextMoney[i]);
         }
         _listTextMoney.Clear();
     }
