@@ -13,12 +13,18 @@ public class UpdateLabelMakeMoney : MonoBehaviour {
 
 	public GuideMenuStart guide;
 
+	System.EventHandler<PrefsEventArgs> _onChange;
+
 	void Awake(){
 		// Any ZPlayerPrefs change refreshes the label, even changes to unrelated keys.
-		ZPlayerPrefs.Change += (s, e) => {
+		ZPlayerPrefs.Change += _onChange = (s, e) => {
 			UpdateMoneyLabel ();
 			return;
 		};
+	}
+
+	void OnDestroy(){
+		ZPlayerPrefs.Change -= _onChange;
 	}
 
 	void OnEnable () {
@@ -26,8 +32,8 @@ public class UpdateLabelMakeMoney : MonoBehaviour {
 	}
 		
 	void UpdateMoneyLabel(){
-		// The handler is never removed, so it can still fire after this object is destroyed; the
-		// null check covers that case.
+		// The handler is removed when this object is destroyed; the null check covers a missing
+		// label.
 		if (moneyLabel != null) {
 			moneyLabel.text = ZPlayerPrefs.GetLong ("chipPlayer").ToString ("N0", Const.CultureXu);
 		}
