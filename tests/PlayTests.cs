@@ -214,6 +214,20 @@ namespace BigTwo.Tests
         }
 
         [Fact]
+        public void LilyShownAgainRunsOnlyTheLatestAction()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Table(game, 3);
+                var pressed = new List<string>();
+                GuidePlay.Instance.ShowGuide("one", () => pressed.Add("one"));
+                GuidePlay.Instance.ShowGuide("two", () => pressed.Add("two"));
+                host.Execute("click Lily");
+                Assert.Equal(new[] { "two" }, pressed);
+            }
+        }
+
+        [Fact]
         public void PlayAgainKeepsTheOpponentsAndReplacesOneWhoCannotCoverTheStake()
         {
             using (var game = new Fresh())
@@ -257,6 +271,21 @@ namespace BigTwo.Tests
                 Assert.Contains(Say.BackToMenu + "?", host.Execute("click Back"));
                 host.Execute("click ButtonYes");
                 Assert.Equal("MenuStart", SceneManager.GetActiveScene().name);
+            }
+        }
+
+        [Fact]
+        public void AFaderPlacedInTheTableSceneGoesWithItAndTheMenuStillOpensTheTable()
+        {
+            using (var game = new Fresh())
+            {
+                Host host = Table(game, 3);
+                new GameObject("ScreenFader").AddComponent<ScreenFaderSingleton>();
+                Run(host, "key Escape", "click ButtonYes");
+                Assert.Equal("MenuStart", SceneManager.GetActiveScene().name);
+                Run(host, "click CreateTable", "click Play");
+                Assert.Equal("Play", SceneManager.GetActiveScene().name);
+                Assert.Empty(Engine.Exceptions);
             }
         }
 
