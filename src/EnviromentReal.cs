@@ -311,7 +311,7 @@ public class EnviromentReal : BigTwo.Enviroment
             _turnManager.NextTurn();
             // A round ends when the turn manager asks for a reset or the turn comes back to
             // whoever played the last card.
-            if (_turnManager.NeedReset || _turnManager.GetCurrentTurn() == _lastCard.PlayerHit)
+            if (_turnManager.NeedReset || (_lastCard != null && _turnManager.GetCurrentTurn() == _lastCard.PlayerHit))
             {
                 if (KiemTraChatHang())
                 {

@@ -342,7 +342,7 @@ namespace BigTwo
                 _turnManager.NextTurn();
 
                 // Kiểm tra người chơi không đánh lá nào có thể đánh được khi bài đến lượt mình.
-                if (_turnManager.NeedReset || _turnManager.GetCurrentTurn() == _lastCard.PlayerHit)
+                if (_turnManager.NeedReset || (_lastCard != null && _turnManager.GetCurrentTurn() == _lastCard.PlayerHit))
                 {
                     // Bomb penalties are settled before the reset, while the history still holds
                     // this trick's round index.
