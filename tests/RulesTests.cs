@@ -123,6 +123,26 @@ namespace BigTwo.Tests
         }
 
         [Fact]
+        public void WhenEverySeatPassesBeforeAnyoneFinishedTheNextSeatStillPlayingLeads()
+        {
+            using (new Fresh())
+            {
+                var turns = new TurnManager(4, 0);
+                turns.SetCountPlayerInRound(0);
+                turns.SetCong(3);
+                foreach (int seat in new[] { 0, 1, 2, 3 })
+                {
+                    turns.SetFalseRound(seat);
+                }
+                turns.NextTurn();
+                Assert.True(turns.NeedReset);
+
+                turns.ResetNewRound();
+                Assert.Equal(0, turns.GetCurrentTurn());
+            }
+        }
+
+        [Fact]
         public void AFinishedSeatGetsNoMoreTurns()
         {
             using (new Fresh())

@@ -81,14 +81,13 @@ namespace BigTwo
 
             // If no player has a turn, or no one is left in the round, the next holder of the lead
             // is found by going round from the last finisher. With _lastWinPlayer at -2 this
-            // starts from index -1; the loop bound adds two seat counts so that it still covers
-            // every seat.
+            // starts from index -1, the last seat; the loop bound adds two seat counts so that it
+            // still covers every seat.
             if (_huongSai || playerWinRound == -1)
             {
-                // A negative start gives a negative remainder, and indexing with it throws.
                 for (int i = _lastWinPlayer + 1; i < _lastWinPlayer + _soNguoiChoi + _soNguoiChoi; i++)
                 {
-                    int index = i % _soNguoiChoi;
+                    int index = (i + _soNguoiChoi) % _soNguoiChoi;
                     if (!_hadWin[index])
                     {
                         playerWinRound = index;
