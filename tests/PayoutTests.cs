@@ -4,7 +4,7 @@ using Xunit;
 
 namespace BigTwo.Tests
 {
-    // Card c: rank c / 4 (12 is a two; 48 and 49 the black twos), suit c % 4. Four seats.
+    // Card c: rank c / 4 (12 is a two; 48 and 49 the black twos), suit c % 4. A seat for each rank given.
     public class PayoutTests
     {
         private static List<long> Longs(string s)
@@ -36,14 +36,16 @@ namespace BigTwo.Tests
             "300,150,1000,1000", "300,-150,-90,-390")]
         [InlineData(KieuChoi.TruyenThong, 100, "3,1,4,2", "||50,48,5|",
             "100000,100000,400,100000", "100,200,-400,100")]
+        // Traditional, two seats: the loser pays two bets and his twos to the winner (four entries still).
+        [InlineData(KieuChoi.TruyenThong, 100, "1,2", "|48,51,5", "100000,100000", "500,-500,0,0")]
         public void TinhXuFinishPaysByModeAndRank(KieuChoi mode, long bet, string ranks, string hands, string chips, string paid)
         {
             List<int> rank = Cards(ranks);
             string[] hand = hands.Split('|');
             var players = Longs(chips).Select((c, i) => new ThongTinNguoiChoi(c, "p" + i, i)).ToList();
-            var tinhXu = new TinhXu(new ThongSoVanBai(4, bet, 0, mode), players,
-                Enumerable.Range(0, 4).ToDictionary(i => i, i => rank[i]),
-                Enumerable.Range(0, 4).ToDictionary(i => i, i => Cards(hand[i])));
+            var tinhXu = new TinhXu(new ThongSoVanBai(rank.Count, bet, 0, mode), players,
+                Enumerable.Range(0, rank.Count).ToDictionary(i => i, i => rank[i]),
+                Enumerable.Range(0, rank.Count).ToDictionary(i => i, i => Cards(hand[i])));
 
             Assert.Equal(Longs(paid), tinhXu.TinhXuFinish());
         }

@@ -76,10 +76,10 @@ namespace BigTwo
                 TongT[i] = 0;
             }
 
-            // Traditional mode with more than two players: depending on seat count and placement,
-            // each loss is paid to the first or second finisher, and the last player also pays
-            // "thoi" penalties to the one just ahead.
-            if (_thongSoVanBai.KieuChoi == KieuChoi.TruyenThong && _thongSoVanBai.SoNguoiChoi > 2)
+            // Traditional mode: depending on seat count and placement, each loss is paid to the
+            // first or second finisher, and the last player also pays "thoi" penalties to the one
+            // just ahead.
+            if (_thongSoVanBai.KieuChoi == KieuChoi.TruyenThong && _thongSoVanBai.SoNguoiChoi >= 2)
             {
                 for (int i = 0; i < _thongSoVanBai.SoNguoiChoi; i++)
                 {
