@@ -50,6 +50,12 @@ namespace BigTwo.Tests
             Assert.Equal(Longs(paid), tinhXu.TinhXuFinish());
         }
 
+        [Fact]
+        public void AnEmptyHandHoldsNothingToPayFor()
+        {
+            Assert.Empty(QuetBai.QuetBaiThoi(new List<int>()));
+        }
+
         private class Table : Enviroment
         {
             public Table(List<int> seat0, long[] chips)

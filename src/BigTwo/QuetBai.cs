@@ -310,13 +310,13 @@ namespace BigTwo
         public static List<HitCard> QuetBaiThoi(List<int> danhSachQuanBai)
         {
             // Quét ra danh sách HitCard
-            var danhSachHitCard = Scan(danhSachQuanBai);
+            var danhSachHitCard = Scan(danhSachQuanBai) ?? new List<HitCard>();
 
             // Kiểm tra heo sảnh đôi cu rồi
             var danhSachHeoThoi = new List<HitCard>();
 
             // Finds the combinations still held at the end that count as "thoi" (penalised); Scan
-            // sorts and empties the list passed in, and returns null when that list is empty.
+            // sorts and empties the list passed in, and an empty hand holds none.
             foreach (var hit in danhSachHitCard)
             {
                 if (GameRules.KiemTraHang(hit))
