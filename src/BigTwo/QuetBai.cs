@@ -499,9 +499,9 @@ namespace BigTwo
 
                     if (olderDay == loaiDay)
                     {
-                        // After a full straight the scan skips past its length so that straights
-                        // do not share a starting region.
-                        i += olderDay - 1;
+                        // After a full straight the scan goes on past its top card, also past any
+                        // duplicate ranks it stepped over, so straights share no card.
+                        i = danhSachQuanBai.IndexOf(l[l.Count - 1]);
                     }
                 }
             }
