@@ -366,6 +366,10 @@ public class EnviromentReal : BigTwo.Enviroment
                 {
                     h.SetPlayerHit(_nguoiChoiDauTien);
                     NguoiChoiDanhBai(h);
+                    foreach (var ai in _danhSachAI)
+                    {
+                        ai.PlayerDanhBai(h);
+                    }
                 }
                 else
                 {
@@ -393,6 +397,10 @@ public class EnviromentReal : BigTwo.Enviroment
                 {
                     h.SetPlayerHit(_nguoiChoiDauTien);
                     NguoiChoiDanhBai(h);
+                    foreach (var ai in _danhSachAI)
+                    {
+                        ai.PlayerDanhBai(h);
+                    }
                 }
                 else
                 {

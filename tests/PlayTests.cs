@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using BigTwo.Example;
 using BigTwo.NgonNgu;
 using UnityEngine;
@@ -50,6 +51,15 @@ namespace BigTwo.Tests
             string line = shown.Split('\n').Last(l => l.StartsWith("hand: "));
             return line.Substring(6).Replace("^", "").Split(' ', StringSplitOptions.RemoveEmptyEntries)
                 .Select(f => Array.IndexOf(Ranks, f.Substring(0, f.Length - 1)) * 4 + "♦♣♥♠".IndexOf(f[f.Length - 1])).ToList();
+        }
+
+        private static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null) return f.GetValue(o);
+            }
         }
 
         private static string Faces(IEnumerable<int> cards)
@@ -266,14 +276,18 @@ namespace BigTwo.Tests
             using (var game = new Fresh())
             {
                 game.Start();
-                Host host = Table(game, 1);
-                Assert.StartsWith("#1 Toàn plays 3♦", host.Output().Split('\n').First(l => l.StartsWith("#")));
+                Host host = Table(game, 7);
+                Assert.StartsWith("#1 Nguyên plays 3♦", host.Output().Split('\n').First(l => l.StartsWith("#")));
+                // Every computer player, Tim's auto player too, has taken note of that play.
+                object table = Field(UnityEngine.Object.FindObjectOfType<RealPlay>(), "_enviroment");
+                foreach (AITheHeMoi ai in (List<AITheHeMoi>)Field(table, "_danhSachAI"))
+                    Assert.Contains((List<HitCard>)Field(ai, "_danhSachBaiDaDanh"), h => h.ListCard.Contains(0));
                 string shown = host.Execute("toggle Auto on");
                 Assert.Contains(" shows ", shown);
                 Assert.Contains("voice: ", shown);
 
                 Switcher.Set("giong_noi", false);
-                Assert.DoesNotContain("voice: ", Table(game, 1).Execute("toggle Auto on"));
+                Assert.DoesNotContain("voice: ", Table(game, 7).Execute("toggle Auto on"));
             }
         }
     }

@@ -246,6 +246,12 @@ namespace BigTwo
                 {
                     hitCard.SetPlayerHit(_nguoiChoiDauTien);
                     NguoiChoiDanhBai(hitCard);
+
+                    // Every AI is told of the opening play, as of every later one.
+                    foreach (var ai in _danhSachAI)
+                    {
+                        ai.PlayerDanhBai(hitCard);
+                    }
                 }
                 else
                 {
