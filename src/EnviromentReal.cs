@@ -291,9 +291,9 @@ public class EnviromentReal : BigTwo.Enviroment
 
                 // Ket thuc tran
                 yield return new WaitForSeconds(delayAI);
-                _kieuKetThuc = KetThucType.Thuong;
 
-                // Chat heo
+                // Chat heo; its coins are paid before the match has an ending type, so only the
+                // final payout reports the match.
                 if (KiemTraChatHang())
                 {
                     if (ThanhDebug)
@@ -304,6 +304,7 @@ public class EnviromentReal : BigTwo.Enviroment
                     yield return new WaitForSeconds(Const.TimeChangeXu);
                 }
 
+                _kieuKetThuc = KetThucType.Thuong;
                 KetThucVanBai();
                 break;
             }
