@@ -224,7 +224,7 @@ namespace BigTwo.Tests
         {
             using (var game = new Fresh())
             {
-                Host host = Table(game, 1065);
+                Host host = Table(game, 4107);
                 Assert.Contains("VideoOfferText: " + Say.Exempt, host.Output());
                 host.Execute("click VideoOffer(Clone)");
                 Assert.Equal(20000, ZPlayerPrefs.GetLong("chipPlayer"));
@@ -232,7 +232,7 @@ namespace BigTwo.Tests
                 Assert.NotNull(Host.Visible<Button>("PlayAgain"));
 
                 game.Restart();
-                host = Table(game, 1065);
+                host = Table(game, 4107);
                 Assert.NotNull(Host.Visible<Button>("VideoOffer(Clone)"));
                 // The fill lasts 1 / speedShow seconds after a half-second appearance.
                 host.Execute("wait 6");

@@ -231,15 +231,15 @@ namespace BigTwo.Tests
                 host.Execute("slide MucCuoc 2");
                 Assert.Equal(1000, (long)stakes[2]);
                 Assert.Empty(Engine.Exceptions);
-                UnityEngine.Random.InitState(3);
+                UnityEngine.Random.InitState(14);
                 string table = host.Execute("click Play");
                 Assert.Equal("Play", SceneManager.GetActiveScene().name);
                 Assert.Equal(Say.Bet + ": " + Util.MoneyToString(1000), UnityEngine.Object.FindObjectOfType<GetParameterTopRight>().bet.text);
                 Assert.Contains("Type: " + Say.Type + ": " + Say.KieuChoiName(2), table);
-                // First win all: each loser pays the bet, however many cards he holds (Mason 11).
+                // First win all: each loser pays the bet, however many cards he holds (Noah 10).
                 shown = host.Execute("toggle Auto on");
-                Assert.Contains("Mason holds 3♣ 3♥ 5♦ 5♣ 5♥ 9♣ 9♥ K♦ K♠ 2♦ 2♥", shown);
-                foreach (string loser in new[] { "Emma", "Mason", "James" })
+                Assert.Contains("Noah holds 4♦ 4♣ 4♥ 5♠ 6♠ 7♣ 9♣ 9♠ A♦ A♠", shown);
+                foreach (string loser in new[] { "Noah", "Sophia", "Ava" })
                     Assert.Contains(loser + ": -1,000", shown);
             }
         }

@@ -72,7 +72,7 @@ namespace BigTwo.Tests
         {
             using (var game = new Fresh())
             {
-                Host host = Table(game, 3);
+                Host host = Table(game, 14);
                 string shown = host.Output();
                 Assert.Equal(13, Hand(shown).Count);
                 Assert.Equal(Hand(shown).OrderBy(c => c).ToList(), Hand(shown));
@@ -81,15 +81,15 @@ namespace BigTwo.Tests
 
                 shown = host.Execute("toggle Auto on");
                 // Counting cards: a loser pays a bet a card, two with ten or more, at most his chips
-                // (Khánh: 11 cards, 22 bets, but only 4,994 chips); the first takes it all.
+                // (Toàn: 10 cards, 20 bets, but only 4,947 chips); the first takes it all.
                 Assert.Contains("#1 Tim plays 3♦", shown);
                 Assert.Contains("Tim: FlareWin " + Say.Nhat.ToUpper(), shown);
-                Assert.Contains("Mai: FlareLose " + Say.VeBet.ToUpper(), shown);
-                foreach (string paid in new[] { Chips("Mai", -3500), Chips("Khánh", -4994), Chips("Nguyên", -500), Chips("Tim", 8994) })
+                Assert.Contains("Toàn: FlareLose " + Say.VeBet.ToUpper(), shown);
+                foreach (string paid in new[] { Chips("Toàn", -4947), Chips("Huyền", -2000), Chips("Ngọc", -1500), Chips("Tim", 8447) })
                     Assert.Contains(paid, shown);
-                Assert.Equal(28994, ZPlayerPrefs.GetLong("chipPlayer"));
+                Assert.Equal(28447, ZPlayerPrefs.GetLong("chipPlayer"));
                 Assert.True(ZPlayerPrefs.GetFloat("timePlayer") > 0);
-                Assert.Contains("\"moneyChange\":[8994,-3500,-4994,-500]", PlayerPrefs.GetString("savedMatchs"));
+                Assert.Contains("\"moneyChange\":[8447,-4947,-2000,-1500]", PlayerPrefs.GetString("savedMatchs"));
                 Assert.Contains(Say.LevelUp, shown);
                 Assert.Contains("an ad is shown", shown);
                 Assert.Contains("[PlayAgain]", shown);
@@ -102,14 +102,14 @@ namespace BigTwo.Tests
         {
             using (var game = new Fresh())
             {
-                Host host = Table(game, 3);
+                Host host = Table(game, 73);
                 Assert.Contains(Say.FadeText_ChonQuanBai, host.Execute("click Hit"));
                 Assert.Contains(Say.SmallestCard, Run(host, "card 2", "click Hit"));
                 Assert.Contains(Say.InvalidCard, Run(host, "card 2", "card 1", "card 3", "click Hit"));
                 Assert.Contains("hand: ^3♦ ^3♠ 4♠", Run(host, "card 3", "card 2"));
                 string shown = host.Execute("click Hit");
                 Assert.Contains("#1 Tim plays 3♦ 3♠", shown);
-                Assert.Contains("Nguyên plays 8♦ 8♣", shown);
+                Assert.Contains("Nguyên plays 9♦ 9♥", shown);
 
                 Assert.Contains(Say.BiggerCard, Run(host, "card 5", "click Hit", "card 5"));
                 // The queen of diamonds alone cannot answer a pair: QuetBai raises her partner too.
@@ -124,12 +124,12 @@ namespace BigTwo.Tests
         {
             using (var game = new Fresh())
             {
-                Host host = Table(game, 22);
-                Assert.Contains("Nguyên plays 4♣ 4♠ 10♣ 10♥ 10♠", host.Output());
-                // Threes over twos do not beat tens over fours; twos over threes do.
-                Assert.Contains("hand: ^3♣ ^3♥ ^3♠ 4♦ 7♥ 8♦ 8♠ J♣ J♥ K♦ ^2♦ 2♣ ^2♠", Run(host, "card 1", "card 12", "card 3"));
+                Host host = Table(game, 25079);
+                Assert.Contains("Khánh plays 4♣ 4♠ 6♣ 6♥ 6♠", host.Output());
+                // Fives over twos do not beat sixes over fours; twos over fives do.
+                Assert.Contains("hand: ^5♦ ^5♣ ^5♥ 6♦ 7♠ 10♥ Q♣ Q♥ K♥ A♦ ^2♦ 2♣ ^2♥", Run(host, "card 1", "card 12", "card 3"));
                 Assert.Contains(Say.BiggerCard, host.Execute("click Hit"));
-                Assert.Contains("Tim plays 3♣ 3♥ 2♦ 2♣ 2♠", Run(host, "card 3", "card 12", "click Hit"));
+                Assert.Contains("Tim plays 5♦ 5♣ 2♦ 2♣ 2♥", Run(host, "card 3", "card 12", "click Hit"));
             }
         }
 
@@ -138,7 +138,7 @@ namespace BigTwo.Tests
         {
             using (var game = new Fresh())
             {
-                Host host = Table(game, 3);
+                Host host = Table(game, 14);
                 Assert.DoesNotContain("[Pass]", host.Output());
                 UnityEngine.Object.FindObjectOfType<RealPlay>().NguoiChoiChoQua();
                 Assert.Contains(Say.KhongDuocChoQua, host.Execute("wait 0"));
@@ -153,7 +153,7 @@ namespace BigTwo.Tests
         {
             using (var game = new Fresh())
             {
-                Host host = Table(game, 2, KieuChoi.TruyenThong);
+                Host host = Table(game, 14, KieuChoi.TruyenThong);
                 List<int> hand = Hand(host.Output());
                 Assert.Contains(Faces(GameRules.XepBai(hand)), host.Execute("click Sort"));
                 Assert.Contains(Faces(hand), host.Execute("click Sort"));
@@ -188,17 +188,17 @@ namespace BigTwo.Tests
         {
             using (var game = new Fresh())
             {
-                Host host = Table(game, 1065);
+                Host host = Table(game, 4107);
                 string shown = host.Output();
-                Assert.Contains("Khoa: " + Say.SanhRong, shown);
-                Assert.Contains("Khoa: FlareWin " + Say.AnTrang.ToUpper(), shown);
+                Assert.Contains("Mai: " + Say.SanhRong, shown);
+                Assert.Contains("Mai: FlareWin " + Say.AnTrang.ToUpper(), shown);
                 Assert.DoesNotContain(" plays ", shown);
 
                 // Tim lost: the video offer to waive the loss shows; tapping Lily declines it.
                 Assert.Contains("[VideoOffer(Clone)]", shown);
                 shown = host.Execute("click Lily");
-                // Toàn had only 1,218 chips; the dragon takes what the three paid.
-                foreach (string paid in new[] { Chips("Tim", -6500), Chips("Toàn", -1218), Chips("Mai", -6500), Chips("Khoa", 14218) })
+                // Ngọc had only 2,188 chips; the dragon takes what the three paid.
+                foreach (string paid in new[] { Chips("Tim", -6500), Chips("Nguyên", -6500), Chips("Ngọc", -2188), Chips("Mai", 15188) })
                     Assert.Contains(paid, shown);
                 Assert.Equal(13500, ZPlayerPrefs.GetLong("chipPlayer"));
                 Assert.Empty(Engine.Exceptions);
@@ -210,14 +210,15 @@ namespace BigTwo.Tests
         {
             using (var game = new Fresh())
             {
-                Host host = Table(game, 6603, KieuChoi.TruyenThong);
-                AutoTurn(host);
-                Assert.Contains("Khoa plays 3♣ 4♣ 6♣ 7♣ 2♣", AutoTurn(host));
+                Host host = Table(game, 35782, KieuChoi.TruyenThong);
+                for (int turn = 0; turn < 5; turn++)
+                    AutoTurn(host);
+                Assert.Contains("Mai plays 4♦ 7♦ J♦ A♦ 2♦", AutoTurn(host));
                 string shown = Run(host, "card 1", "click Hit");
-                Assert.Contains("Tim plays 5♦ 8♦ 8♣ 8♥ 8♠", shown);
+                Assert.Contains("Tim plays 6♣ 8♦ 8♣ 8♥ 8♠", shown);
                 // The chopped hand holds a two, so each of its five cards (all below 50) costs a bet.
                 Assert.Contains(Chips("Tim", 2500), shown);
-                Assert.Contains(Chips("Khoa", -2500), shown);
+                Assert.Contains(Chips("Mai", -2500), shown);
                 Assert.Equal(22500, ZPlayerPrefs.GetLong("chipPlayer"));
                 Assert.Empty(Engine.Exceptions);
             }
@@ -229,16 +230,16 @@ namespace BigTwo.Tests
             using (var game = new Fresh())
             {
                 ZPlayerPrefs.SetLong("soTienNapCard", 10000);
-                Host host = Table(game, 3, KieuChoi.DemLa, 10000);
+                Host host = Table(game, 14, KieuChoi.DemLa, 10000);
                 string shown = host.Execute("toggle Auto on");
-                Assert.Contains(Chips("Khánh", -4994), shown);
+                Assert.Contains(Chips("Toàn", -4947), shown);
                 Assert.DoesNotContain("an ad is shown", shown);
 
                 shown = host.Execute("click PlayAgain");
-                Assert.Contains("Khánh " + Say.Lose + ", ", shown);
+                Assert.Contains("Toàn " + Say.Lose + ", ", shown);
                 Assert.Contains(Say.Replace, shown);
-                Assert.Equal(new[] { "Mai", "Nguyên" }, new[] { "Name1", "Name3" }.Select(n => Host.Visible<UnityEngine.UI.Text>(n).text));
-                Assert.Equal(18994, ZPlayerPrefs.GetLong("chipPlayer"));
+                Assert.Equal(new[] { "Huyền", "Ngọc" }, new[] { "Name2", "Name3" }.Select(n => Host.Visible<UnityEngine.UI.Text>(n).text));
+                Assert.Equal(18447, ZPlayerPrefs.GetLong("chipPlayer"));
             }
         }
 
@@ -247,7 +248,7 @@ namespace BigTwo.Tests
         {
             using (var game = new Fresh())
             {
-                Host host = Table(game, 1065, KieuChoi.DemLa, 3000);
+                Host host = Table(game, 4107, KieuChoi.DemLa, 3000);
                 host.Execute("click Lily");
                 Assert.Equal(0, ZPlayerPrefs.GetLong("chipPlayer"));
                 Assert.Contains(Say.DontEnoughChip, host.Execute("click PlayAgain"));
@@ -276,8 +277,8 @@ namespace BigTwo.Tests
             using (var game = new Fresh())
             {
                 game.Start();
-                Host host = Table(game, 7);
-                Assert.StartsWith("#1 Nguyên plays 3♦", host.Output().Split('\n').First(l => l.StartsWith("#")));
+                Host host = Table(game, 19);
+                Assert.StartsWith("#1 Toàn plays 3♦", host.Output().Split('\n').First(l => l.StartsWith("#")));
                 // Every computer player, Tim's auto player too, has taken note of that play.
                 object table = Field(UnityEngine.Object.FindObjectOfType<RealPlay>(), "_enviroment");
                 foreach (AITheHeMoi ai in (List<AITheHeMoi>)Field(table, "_danhSachAI"))
@@ -287,7 +288,7 @@ namespace BigTwo.Tests
                 Assert.Contains("voice: ", shown);
 
                 Switcher.Set("giong_noi", false);
-                Assert.DoesNotContain("voice: ", Table(game, 7).Execute("toggle Auto on"));
+                Assert.DoesNotContain("voice: ", Table(game, 19).Execute("toggle Auto on"));
             }
         }
     }

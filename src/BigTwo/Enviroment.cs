@@ -212,11 +212,11 @@ namespace BigTwo
                 cacLaBai.Add(i);
             }
 
-            // Each position is swapped with a position drawn from the whole deck rather than from
-            // the unswapped tail; the deck stays a permutation of 0 to 51 either way.
+            // Each position is swapped with a position drawn from the unswapped tail, so every
+            // order of the deck is equally likely.
             for (int j = 0; j < 52; j++)
             {
-                int sort = UnityEngine.Random.Range(0, 52);
+                int sort = UnityEngine.Random.Range(j, 52);
                 int swt = cacLaBai[j];
                 cacLaBai[j] = cacLaBai[sort];
                 cacLaBai[sort] = swt;
