@@ -291,9 +291,9 @@ public class EnviromentReal : BigTwo.Enviroment
 
                 // Ket thuc tran
                 yield return new WaitForSeconds(delayAI);
-                _kieuKetThuc = KetThucType.Thuong;
 
-                // Chat heo
+                // Chat heo; its coins are paid before the match has an ending type, so only the
+                // final payout reports the match.
                 if (KiemTraChatHang())
                 {
                     if (ThanhDebug)
@@ -304,6 +304,7 @@ public class EnviromentReal : BigTwo.Enviroment
                     yield return new WaitForSeconds(Const.TimeChangeXu);
                 }
 
+                _kieuKetThuc = KetThucType.Thuong;
                 KetThucVanBai();
                 break;
             }
@@ -311,7 +312,7 @@ public class EnviromentReal : BigTwo.Enviroment
             _turnManager.NextTurn();
             // A round ends when the turn manager asks for a reset or the turn comes back to
             // whoever played the last card.
-            if (_turnManager.NeedReset || _turnManager.GetCurrentTurn() == _lastCard.PlayerHit)
+            if (_turnManager.NeedReset || (_lastCard != null && _turnManager.GetCurrentTurn() == _lastCard.PlayerHit))
             {
                 if (KiemTraChatHang())
                 {
@@ -366,6 +367,10 @@ public class EnviromentReal : BigTwo.Enviroment
                 {
                     h.SetPlayerHit(_nguoiChoiDauTien);
                     NguoiChoiDanhBai(h);
+                    foreach (var ai in _danhSachAI)
+                    {
+                        ai.PlayerDanhBai(h);
+                    }
                 }
                 else
                 {
@@ -393,6 +398,10 @@ public class EnviromentReal : BigTwo.Enviroment
                 {
                     h.SetPlayerHit(_nguoiChoiDauTien);
                     NguoiChoiDanhBai(h);
+                    foreach (var ai in _danhSachAI)
+                    {
+                        ai.PlayerDanhBai(h);
+                    }
                 }
                 else
                 {

@@ -212,11 +212,11 @@ namespace BigTwo
                 cacLaBai.Add(i);
             }
 
-            // Each position is swapped with a position drawn from the whole deck rather than from
-            // the unswapped tail; the deck stays a permutation of 0 to 51 either way.
+            // Each position is swapped with a position drawn from the unswapped tail, so every
+            // order of the deck is equally likely.
             for (int j = 0; j < 52; j++)
             {
-                int sort = UnityEngine.Random.Range(0, 52);
+                int sort = UnityEngine.Random.Range(j, 52);
                 int swt = cacLaBai[j];
                 cacLaBai[j] = cacLaBai[sort];
                 cacLaBai[sort] = swt;
@@ -246,6 +246,12 @@ namespace BigTwo
                 {
                     hitCard.SetPlayerHit(_nguoiChoiDauTien);
                     NguoiChoiDanhBai(hitCard);
+
+                    // Every AI is told of the opening play, as of every later one.
+                    foreach (var ai in _danhSachAI)
+                    {
+                        ai.PlayerDanhBai(hitCard);
+                    }
                 }
                 else
                 {
@@ -342,7 +348,7 @@ namespace BigTwo
                 _turnManager.NextTurn();
 
                 // Kiểm tra người chơi không đánh lá nào có thể đánh được khi bài đến lượt mình.
-                if (_turnManager.NeedReset || _turnManager.GetCurrentTurn() == _lastCard.PlayerHit)
+                if (_turnManager.NeedReset || (_lastCard != null && _turnManager.GetCurrentTurn() == _lastCard.PlayerHit))
                 {
                     // Bomb penalties are settled before the reset, while the history still holds
                     // this trick's round index.
