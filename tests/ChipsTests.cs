@@ -214,7 +214,7 @@ namespace BigTwo.Tests
             }
         }
 
-        /// <summary>A table as the create-table popup leaves it; the seed makes the deal repeatable (3: Tim wins, 1065: a dragon beats him at the deal).</summary>
+        /// <summary>A table as the create-table popup leaves it; the seed makes the deal repeatable (3: Tim wins, 4107: a dragon beats him at the deal).</summary>
         private static Host Table(Fresh game, int seed)
         {
             ZPlayerPrefs.SetLong("chipPlayer", 20000);
@@ -262,9 +262,10 @@ namespace BigTwo.Tests
                 Run(host, "toggle Auto on", "click Lily");
                 long chips = ZPlayerPrefs.GetLong("chipPlayer");
                 ZPlayerPrefs.SetLong("moneyBet", chips + 1);
+                long salary = new Parameters().VideoSalary;
                 string shown = Run(host, "click PlayAgain", "click ButtonOk", "click WatchVideo");
                 Assert.Contains(Say.Watched, shown);
-                Assert.Equal(chips + new Parameters().VideoSalary, ZPlayerPrefs.GetLong("chipPlayer"));
+                Assert.Equal(chips + salary, ZPlayerPrefs.GetLong("chipPlayer"));
             }
         }
 
