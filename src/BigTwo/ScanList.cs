@@ -150,22 +150,24 @@ namespace BigTwo
 
                         returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
                     }
-                    // When i is 2 this also tries the remaining gap pattern {k, k + 1, k + 3}, so
-                    // all four suits of a rank give all four triples. For example, k = 8 gives 8,
-                    // 9, 11.
-                    if (i == 2 && danhSachTam_.Contains(k + 1) && danhSachTam_.Contains(k + i + 1))
                     {
-                        jj_ = new List<int>();
-                        jj_.Clear();
-                        jj_.Add(k);
-                        jj_.Add(k + 1);
-                        jj_.Add(k + i + 1);
-                        gc_.danhSachBai = jj_;
-                        gc_.loaiBai = 3;
-                        gc_.maxCard = jj_[0];
-                        danhSachBaiRoi_.Add(demMoc_++, gc_);
+                        // When i is 2 this also tries the remaining gap pattern {k, k + 1, k + 3},
+                        // so all four suits of a rank give all four triples. For example, k = 8
+                        // gives 8, 9, 11.
+                        if (i == 2 && danhSachTam_.Contains(k + 1) && danhSachTam_.Contains(k + i + 1))
+                        {
+                            jj_ = new List<int>();
+                            jj_.Clear();
+                            jj_.Add(k);
+                            jj_.Add(k + 1);
+                            jj_.Add(k + i + 1);
+                            gc_.danhSachBai = jj_;
+                            gc_.loaiBai = 3;
+                            gc_.maxCard = jj_[0];
+                            danhSachBaiRoi_.Add(demMoc_++, gc_);
 
-                        returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
+                            returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
+                        }
                     }
                 }
             }
