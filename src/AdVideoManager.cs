@@ -53,15 +53,15 @@ public class AdVideoManager : Singleton<AdVideoManager> {
 	/// True if any network has an ad loaded; it also tries to add any missing network.
 	/// </summary>
 	public bool IsReady(){
-		bool b = false;
+		bool anyLoaded = false;
 		foreach (var network in ListNetwork) {
 			if (network.IsLoaded ()) {
-				b = true;
+				anyLoaded = true;
 			}
 		}
 		AddNetworkQueue ();
 
-		return b;
+		return anyLoaded;
 	}
 
 	public void LoadAd(){
