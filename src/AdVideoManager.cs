@@ -143,8 +143,8 @@ public class AdVideoManager : Singleton<AdVideoManager> {
 		forceStop = false;
 	}
 
-	private void HandleResultCallBack(MyAd.MyAdNetwork n){
-		n.OnAdRewarded += (sender, args) => {
+	private void HandleResultCallBack(MyAd.MyAdNetwork network){
+		network.OnAdRewarded += (sender, args) => {
 			// A reward is counted only for a video that this manager started.
 			if (_watchingVideo) {
 				OnRewardedHandle ();
@@ -153,38 +153,38 @@ public class AdVideoManager : Singleton<AdVideoManager> {
 				_watchingVideo = false;
 			}
 		};
-		n.OnAdSkipping += (sender, args) => {
+		network.OnAdSkipping += (sender, args) => {
 			Debug.Log("The ad was skipped before reaching the end.");
 			NotiBoard.OpenNoti (BigTwo.NgonNgu.NgonNguFactory.Instance.VideoSkiped, BigTwo.NgonNgu.NgonNguFactory.Instance.Alert);
 
 			OnAdFinished (sender, args);
 			_watchingVideo = false;
 		};
-		n.OnAdLimited += (sender, args) => {
+		network.OnAdLimited += (sender, args) => {
 			NotiBoard.OpenNoti (BigTwo.NgonNgu.NgonNguFactory.Instance.CantShowVideo, BigTwo.NgonNgu.NgonNguFactory.Instance.Error);
 			Debug.LogError("The ad failed to be shown.");
 
 			OnAdFinished (sender, args);
 			_watchingVideo = false;
 		};
-		n.OnAdLoaded += (sender, args) => {
+		network.OnAdLoaded += (sender, args) => {
 
 		};
-		n.OnAdFailedToLoad += (sender, args) => {
+		network.OnAdFailedToLoad += (sender, args) => {
 
 			OnAdFinished (sender, args);
 		};
-		n.OnAdOpening += (sender, args) => {
+		network.OnAdOpening += (sender, args) => {
 			
 		};
-		n.OnAdStarted += (sender, args) => {
+		network.OnAdStarted += (sender, args) => {
 			
 		};
-		n.OnAdClosed += (sender, args) => {
+		network.OnAdClosed += (sender, args) => {
 			OnAdFinished (sender, args);
 			_watchingVideo = false;
 		};
-		n.OnAdLeavingApplication += (sender, args) => {
+		network.OnAdLeavingApplication += (sender, args) => {
 			OnAdFinished (sender, args);
 			_watchingVideo = false;
 		};
