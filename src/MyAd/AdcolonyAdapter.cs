@@ -93,19 +93,19 @@ namespace MyAd
                 Debug.Log("Adcocnoly closead: " + ad.ZoneId);
             };
 
-            AdColony.Ads.OnRequestInterstitialFailedWithZone += delegate (string ad)
+            AdColony.Ads.OnRequestInterstitialFailedWithZone += delegate (string zoneId)
             {
-                Ads[ad] = null;
-                Debug.Log("Adcocnoly request failed: " + ad);
+                Ads[zoneId] = null;
+                Debug.Log("Adcocnoly request failed: " + zoneId);
             };
 
 
 
-            AdColony.Ads.OnConfigurationCompleted += (obj) =>
+            AdColony.Ads.OnConfigurationCompleted += (zones) =>
             {
                 // An empty or null zone list re-runs Config. The retry has no limit, and isInit
                 // stays false until one or more zones configure.
-                if (obj == null || obj.Count <= 0)
+                if (zones == null || zones.Count <= 0)
                 {
                     Config();
                 }
