@@ -33,14 +33,14 @@ namespace MyAd
         public event EventHandler<EventArgs> OnAdLimited = delegate { };
 
 
-        List<string> listZoneId = new List<string>();
+        List<string> placementIds = new List<string>();
         public void CreateAd()
         {
             // Every call to CreateAd, CreateInterstitialAd or CreateRewardAd appends both
             // placements again, so the list can hold duplicates. Each placement is then checked
             // once per copy.
-            listZoneId.Add("rewardedVideo");
-            listZoneId.Add("video");
+            placementIds.Add("rewardedVideo");
+            placementIds.Add("video");
             LoadAd();
         }
 
@@ -58,7 +58,7 @@ namespace MyAd
         public bool IsLoaded()
         {
             bool isLoaded = false;
-            foreach (var item in listZoneId)
+            foreach (var item in placementIds)
             {
                 if(Advertisement.IsReady(item))
                 {
@@ -103,7 +103,7 @@ namespace MyAd
             };
             // Shows the first ready placement in list order, so "rewardedVideo" is preferred over
             // "video". If none is ready, nothing is shown and no callback fires.
-            foreach (var item in listZoneId)
+            foreach (var item in placementIds)
             {
                 if (Advertisement.IsReady(item))
                 {
