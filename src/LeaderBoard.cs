@@ -145,9 +145,9 @@ public class LeaderBoard
         // later does not replay earlier changes.
         if (MyObject == null)
             return;
-        l_LeaderChanged(this, e);
+        RefreshRow(this, e);
     }
-    private void l_LeaderChanged(object sender, LeaderEventArgs e) //Handling my change
+    private void RefreshRow(object sender, LeaderEventArgs e) //Handling my change
     {
         // For a rank change this is the new rank; for the others it is the rank at that moment.
         int currentRank = (int)e.Rank;
