@@ -195,10 +195,10 @@ public class LeaderBoard
 /// </summary>
 public class LeaderEventArgs : EventArgs
 {
-    public LeaderEventArgs(long rank, string type, TypeLeader leaderType)
+    public LeaderEventArgs(long rank, string changeType, TypeLeader leaderType)
     {
         Rank = rank;
-        ChangeType = type;
+        ChangeType = changeType;
         LeaderType = leaderType;
     }
     ///<summary>
