@@ -145,12 +145,12 @@ public class LeaderManager : MonoBehaviour
             if (leaders[PositionList] == null)
                 leaders[PositionList] = new Dictionary<int, LeaderBoard>();
 
-            DelayLoadRank(tempLeaders, typeLeader);
+            LoadRanks(tempLeaders, typeLeader);
         }
         catch (Exception) { }
     }
 
-    void DelayLoadRank(SortedDictionary<int, LeaderBoard> tempLeaders, TypeLeader typeLeader)
+    void LoadRanks(SortedDictionary<int, LeaderBoard> tempLeaders, TypeLeader typeLeader)
     {
         int PositionList = (int)typeLeader;
         int oldCount = leaders[PositionList].Count;
