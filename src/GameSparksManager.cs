@@ -536,7 +536,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
         for (int i = 0; i < 256; i++)
         {
             s[i] = i;
-            k[i] = Convert.ToInt32(key[i % key.GetLength(0)]);
+            k[i] = key[i % key.GetLength(0)];
         }
         int j = 0;
 
@@ -557,7 +557,7 @@ public class GameSparksManager : Singleton<GameSparksManager>
             int temp = s[n];
             s[n] = s[m];
             s[m] = temp;
-            int t = Convert.ToInt32((s[n] + s[m]) % 256);
+            int t = (s[n] + s[m]) % 256;
 
             text[i] = (byte)(text[i] ^ s[t]);
         }
