@@ -20,14 +20,14 @@ namespace CaldeLix
         GenderAI gender = GenderAI.Nam;
 
         /// <summary>
-        /// index81 selects the voice gender from _genders, which has 81 entries, so it must be 0 to
+        /// idAvt selects the voice gender from _genders, which has 81 entries, so it must be 0 to
         /// 80. id is the seat passed to every ShowEmotion and PlayVoice call.
         /// </summary>
-        public Analyze(RealPlay real, int id,int index81)
+        public Analyze(RealPlay real, int id,int idAvt)
         {
             index = id;
             myEmotion = new Emotion();
-            if (_genders[index81] == "Nam")
+            if (_genders[idAvt] == "Nam")
                 gender = GenderAI.Nam;
             else
                 gender = GenderAI.Nu;
