@@ -89,19 +89,19 @@ namespace BigTwo
             var cloneDsHienTai = new List<int>(_danhSachBaiHienTai);
 
             var xulySources = ScanXuLy(cloneDsHienTai);
-            HitCard max = xulySources[0]; int maxCardValue = xulySources[0].ListCard[0];
+            HitCard min = xulySources[0]; int minCardValue = xulySources[0].ListCard[0];
 
             // Stops above index 0 because index 0 is the seed value.
             for (int i = xulySources.Count - 1; i > 0; i--)
             {
-                if (xulySources[i].ListCard[0] <= maxCardValue)
+                if (xulySources[i].ListCard[0] <= minCardValue)
                 {
-                    max = xulySources[i];
-                    maxCardValue = xulySources[i].ListCard[0];
+                    min = xulySources[i];
+                    minCardValue = xulySources[i].ListCard[0];
                 }
             }
 
-            return max;
+            return min;
         }
 
         public override HitCard ChonBaiDanh(HitCard lastCard)

@@ -21,17 +21,17 @@ namespace BigTwo
             var xulySources = ScanBatDauGame(cloneDsHienTai);
             // Same lead rule as the other opponent: lowest first card, ties to the lower index,
             // null hand unguarded.
-            HitCard max = xulySources[0]; int maxCardValue = xulySources[0].ListCard[0];
+            HitCard min = xulySources[0]; int minCardValue = xulySources[0].ListCard[0];
 
             for (int i = xulySources.Count - 1; i > 0; i--)
             {
-                if (xulySources[i].ListCard[0] <= maxCardValue)
+                if (xulySources[i].ListCard[0] <= minCardValue)
                 {
-                    max = xulySources[i];
-                    maxCardValue = xulySources[i].ListCard[0];
+                    min = xulySources[i];
+                    minCardValue = xulySources[i].ListCard[0];
                 }
             }
-            return max;
+            return min;
         }
 
         public override HitCard ChonBaiDanh(HitCard lastCard)
