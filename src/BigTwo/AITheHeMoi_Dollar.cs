@@ -187,13 +187,13 @@ namespace BigTwo
                         // Cards of one rank share index / 4, e.g. 20 to 23 are one rank. If the
                         // first two match, the odd card is the last one, otherwise the first, and
                         // it is dropped so a same-rank group starts at index 0.
-                        int bestUse = 0;
+                        int oddCardIndex = 0;
                         //check xem la phia trc hay sau
                         if (baiTach.ListCard[0] / 4 == baiTach.ListCard[1] / 4)
                         {
-                            bestUse = baiTach.ListCard.Count - 1;
+                            oddCardIndex = baiTach.ListCard.Count - 1;
                         }
-                        baiTach.ListCard.RemoveAt(bestUse);
+                        baiTach.ListCard.RemoveAt(oddCardIndex);
                     }
                     if (baiTach.Type == (int)GameRules.Type.XAM || baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
@@ -224,13 +224,13 @@ namespace BigTwo
                 case (int)GameRules.Type.XAM:
                     if (baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
-                        int bestUse = 0;
+                        int oddCardIndex = 0;
                         //check xem la phia trc hay sau
                         if (baiTach.ListCard[0] / 4 == baiTach.ListCard[1] / 4)
                         {
-                            bestUse = baiTach.ListCard.Count - 1;
+                            oddCardIndex = baiTach.ListCard.Count - 1;
                         }
-                        baiTach.ListCard.RemoveAt(bestUse);
+                        baiTach.ListCard.RemoveAt(oddCardIndex);
                         // After the odd card is removed, the first three share a rank and make the
                         // triple.
                         if (baiTach.ListCard[0] > lastCard.MaxCard)

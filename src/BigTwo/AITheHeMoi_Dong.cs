@@ -325,13 +325,13 @@ namespace BigTwo
                 case (int)GameRules.Type.DOI:
                     if (baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
-                        int bestUse = 0;
+                        int oddCardIndex = 0;
                         //check xem la phia trc hay sau
                         if (baiTach.ListCard[0] / 4 == baiTach.ListCard[1] / 4)
                         {
-                            bestUse = baiTach.ListCard.Count - 1;
+                            oddCardIndex = baiTach.ListCard.Count - 1;
                         }
-                        baiTach.ListCard.RemoveAt(bestUse);
+                        baiTach.ListCard.RemoveAt(oddCardIndex);
                     }
                     if (baiTach.Type == (int)GameRules.Type.XAM || baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
@@ -360,13 +360,13 @@ namespace BigTwo
                 case (int)GameRules.Type.XAM:
                     if (baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
-                        int bestUse = 0;
+                        int oddCardIndex = 0;
                         //check xem la phia trc hay sau
                         if (baiTach.ListCard[0] / 4 == baiTach.ListCard[1] / 4)
                         {
-                            bestUse = baiTach.ListCard.Count - 1;
+                            oddCardIndex = baiTach.ListCard.Count - 1;
                         }
-                        baiTach.ListCard.RemoveAt(bestUse);
+                        baiTach.ListCard.RemoveAt(oddCardIndex);
                         if (baiTach.ListCard[0] > lastCard.MaxCard)
                             return new HitCard(lastCard.Type, baiTach.ListCard[2], _index, new List<int>() { baiTach.ListCard[0], baiTach.ListCard[1], baiTach.ListCard[2] });
                     }

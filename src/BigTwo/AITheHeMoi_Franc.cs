@@ -434,9 +434,9 @@ namespace BigTwo
                         // rank, the odd card is at index 0, otherwise at the end; removing it
                         // leaves cards of one rank. Example: 8,12,13,14,15 has ranks 2,3,3,3,3, so
                         // 8 goes.
-                        var badConvert = baiTach.ListCard[0] / 4 != baiTach.ListCard[1] / 4 ? 0 : (baiTach.ListCard.Count - 1);
+                        var oddCardIndex = baiTach.ListCard[0] / 4 != baiTach.ListCard[1] / 4 ? 0 : (baiTach.ListCard.Count - 1);
                         // This removal mutates the combination's own list.
-                        baiTach.ListCard.RemoveAt(badConvert);
+                        baiTach.ListCard.RemoveAt(oddCardIndex);
                     }
                     
                     if (baiTach.Type == 3 || baiTach.Type == 8)
@@ -469,8 +469,8 @@ namespace BigTwo
                 case 3:
                     if (baiTach.Type == 8)
                     {
-                        var badConvert = baiTach.ListCard[0] / 4 != baiTach.ListCard[1] / 4 ? 0 : (baiTach.ListCard.Count - 1);
-                        baiTach.ListCard.RemoveAt(badConvert);
+                        var oddCardIndex = baiTach.ListCard[0] / 4 != baiTach.ListCard[1] / 4 ? 0 : (baiTach.ListCard.Count - 1);
+                        baiTach.ListCard.RemoveAt(oddCardIndex);
 
                         if (baiTach.ListCard[0] > lastCard.MaxCard)
                         {
