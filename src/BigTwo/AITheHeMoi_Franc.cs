@@ -560,7 +560,7 @@ namespace BigTwo
         private bool KiemTraKhaNangConBai(int type)
         {
             // Passes a null card list, so the h.ListCard checks above run against null.
-            return KiemTraKhaNangConBai(new HitCard(type, 0, (List<int>)null));
+            return KiemTraKhaNangConBai(new HitCard(type, 0, null));
         }
 
         /// <summary>
