@@ -272,7 +272,7 @@ namespace BigTwo
                 {
                     // A rival is down to one card and the table shows a single, so the highest
                     // beating combination is taken. This makes it harder for the rival to answer.
-                    if (soLaBaiConLaiNhoNhat_TatCaPlayer == 1 && lastCard != null && lastCard.Type == 1)
+                    if (soLaBaiConLaiNhoNhat_TatCaPlayer == 1 && lastCard != null && lastCard.Type == (int)GameRules.Type.DON)
                     {
                         for (int i = xulySources.Count - 1; i >= 0; i--)
                         {
@@ -332,15 +332,15 @@ namespace BigTwo
                     // Last resort against a single, pair or triple: break a pair, triple or type
                     // 5+ combination whose top card is higher. Pairs and triples are broken only
                     // when their top is 47 or lower, or the hand is small.
-                    if (lastCard.Type == 1 || lastCard.Type == 2 || lastCard.Type == 3)
+                    if (lastCard.Type == (int)GameRules.Type.DON || lastCard.Type == (int)GameRules.Type.DOI || lastCard.Type == (int)GameRules.Type.XAM)
                     {
                         for (int i = xulySources.Count - 1; i >= 0; i--)
                         {
                             if (xulySources[i].MaxCard > lastCard.MaxCard)
                             {
-                                if (xulySources[i].Type == 2 || xulySources[i].Type == 3 || xulySources[i].Type >= 5)
+                                if (xulySources[i].Type == (int)GameRules.Type.DOI || xulySources[i].Type == (int)GameRules.Type.XAM || xulySources[i].Type >= (int)GameRules.Type.SANH)
                                 {
-                                    if (xulySources[i].Type != 2 && xulySources[i].Type != 3 || (xulySources[i].MaxCard <= 47 || _danhSachBaiHienTai.Count <= _require2XeHeo))
+                                    if (xulySources[i].Type != (int)GameRules.Type.DOI && xulySources[i].Type != (int)GameRules.Type.XAM || (xulySources[i].MaxCard <= 47 || _danhSachBaiHienTai.Count <= _require2XeHeo))
                                     {
                                         var tach = TachBai(xulySources[i], lastCard);
                                         if (tach != null)
@@ -402,10 +402,10 @@ namespace BigTwo
            
             switch (lastCard.Type)
             {
-                case 1:
+                case (int)GameRules.Type.DON:
                     // For types 5 and 9 the first three cards are skipped, so only cards from the
                     // fourth one up are offered as singles.
-                    if(baiTach.Type == 5 || baiTach.Type == 9)
+                    if(baiTach.Type == (int)GameRules.Type.SANH || baiTach.Type == (int)GameRules.Type.THUNG_PHA_SANH)
                     {
                         for(int i = 3; i < baiTach.ListCard.Count; i++ )
                         {
@@ -427,8 +427,8 @@ namespace BigTwo
                         }
                     }                 
                     break;
-                case 2:
-                    if(baiTach.Type == 8)
+                case (int)GameRules.Type.DOI:
+                    if(baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
                         // A card's rank is value / 4. If the first two sorted cards differ in
                         // rank, the odd card is at index 0, otherwise at the end; removing it
@@ -439,7 +439,7 @@ namespace BigTwo
                         baiTach.ListCard.RemoveAt(oddCardIndex);
                     }
                     
-                    if (baiTach.Type == 3 || baiTach.Type == 8)
+                    if (baiTach.Type == (int)GameRules.Type.XAM || baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
                         if (baiTach.ListCard[0] > lastCard.MaxCard)
                         {
@@ -447,7 +447,7 @@ namespace BigTwo
                         }
                     }
                     
-                    if(baiTach.Type == 7)
+                    if(baiTach.Type == (int)GameRules.Type.THUNG)
                     {
                         // Finds the lowest card above the table whose rank is repeated later,
                         // giving the cheapest beating pair.
@@ -466,8 +466,8 @@ namespace BigTwo
                         }
                     }
                     break;
-                case 3:
-                    if (baiTach.Type == 8)
+                case (int)GameRules.Type.XAM:
+                    if (baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
                         var oddCardIndex = baiTach.ListCard[0] / 4 != baiTach.ListCard[1] / 4 ? 0 : (baiTach.ListCard.Count - 1);
                         baiTach.ListCard.RemoveAt(oddCardIndex);
@@ -478,7 +478,7 @@ namespace BigTwo
                         }
                     }
 
-                    if(baiTach.Type == 7)
+                    if(baiTach.Type == (int)GameRules.Type.THUNG)
                     {
                         for(int i = 0; i < baiTach.ListCard.Count - 2; i++)
                         {
