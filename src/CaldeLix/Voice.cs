@@ -194,28 +194,28 @@ namespace CaldeLix
         public AudioClip[] Merge2(HitCard hit)
         {
             List<string> ls = new List<string>();
-            int type = hit.MaxCard / 4;
+            int rank = hit.MaxCard / 4;
             string[] str = new string[listUrlAudio.Values.Count];
             listUrlAudio.Values.CopyTo(str, 0);
             switch (hit.Type)
             {
                 case (int)CardType.DoiNho:
                     ls.Add(listUrlAudio["doi"]);
-                    ls.Add(str[type]);
+                    ls.Add(str[rank]);
                     Debug.Log(listUrlAudio["doi"]);
-                    Debug.Log(str[type]);
+                    Debug.Log(str[rank]);
                     break;
                 case (int)CardType.BaLa:
                     ls.Add(listUrlAudio["3_thang"]);
-                    ls.Add(str[type]);
+                    ls.Add(str[rank]);
                     break;
                 case (int)CardType.Tu:
                     ls.Add(listUrlAudio["tu_quy"]);
                     if (Language == "Vietnamese")
-                       ls.Add(str[type]);
+                       ls.Add(str[rank]);
                     break;
             }
-            Debug.Log("Get voice: " + BigTwo.GameRules.GetName(hit)+ " count: "+ str.Length+" type: "+type);
+            Debug.Log("Get voice: " + BigTwo.GameRules.GetName(hit)+ " count: "+ str.Length+" type: "+rank);
             return Combine(ls);
 
         }
