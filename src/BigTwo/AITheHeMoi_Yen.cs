@@ -65,7 +65,7 @@ namespace BigTwo
                     all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(2, danhSachQuanBai));
                     all_nuoc_co_the_di.AddRange(QuetBai.QuetKhap(1, danhSachQuanBai));
 
-                    List<List<int>> ListSquare = new List<List<int>>();
+                    List<List<int>> ListScore = new List<List<int>>();
 
                     for (int j = all_nuoc_co_the_di.Count - 1; j >= 0; j--) {
                         if (GameRules.SoSanh(all_nuoc_co_the_di[j], lastCard)) {
@@ -84,23 +84,23 @@ namespace BigTwo
                                 }
                             }
                             if (quan_wish_bai_muc_dich >= quan_warn_bai_muc_dich-1) {
-                                ListSquare.Add(new List<int>() { j, quan_wish_bai_muc_dich- quan_warn_bai_muc_dich});
+                                ListScore.Add(new List<int>() { j, quan_wish_bai_muc_dich- quan_warn_bai_muc_dich});
                             }
                             
                         }
                     }
-                    if (ListSquare.Count == 0) {
+                    if (ListScore.Count == 0) {
                         return null;
                     }
                     else {
                         // id_max starts at the first entry and is replaced only by a strictly
                         // positive score, so with all scores 0 or below the first kept play wins.
-                        int id_max = ListSquare[0][0],max_value_square = 0;
+                        int id_max = ListScore[0][0],max_value_score = 0;
                         
-                        for(int i = ListSquare.Count - 1; i >= 0; i--) {
-                            if (max_value_square < ListSquare[i][1]) {
-                                max_value_square = ListSquare[i][1];
-                                id_max = ListSquare[i][0];
+                        for(int i = ListScore.Count - 1; i >= 0; i--) {
+                            if (max_value_score < ListScore[i][1]) {
+                                max_value_score = ListScore[i][1];
+                                id_max = ListScore[i][0];
                             }
                         }
                         return all_nuoc_co_the_di[id_max];
