@@ -89,19 +89,19 @@ namespace BigTwo
             var cloneDsHienTai = new List<int>(_danhSachBaiHienTai);
 
             var xulySources = ScanXuLy(cloneDsHienTai);
-            HitCard max = xulySources[0]; int maxCardValue = xulySources[0].ListCard[0];
+            HitCard min = xulySources[0]; int minCardValue = xulySources[0].ListCard[0];
 
             // Stops above index 0 because index 0 is the seed value.
             for (int i = xulySources.Count - 1; i > 0; i--)
             {
-                if (xulySources[i].ListCard[0] <= maxCardValue)
+                if (xulySources[i].ListCard[0] <= minCardValue)
                 {
-                    max = xulySources[i];
-                    maxCardValue = xulySources[i].ListCard[0];
+                    min = xulySources[i];
+                    minCardValue = xulySources[i].ListCard[0];
                 }
             }
 
-            return max;
+            return min;
         }
 
         public override HitCard ChonBaiDanh(HitCard lastCard)
@@ -272,7 +272,7 @@ namespace BigTwo
                 {
                     // A rival is down to one card and the table shows a single, so the highest
                     // beating combination is taken. This makes it harder for the rival to answer.
-                    if (soLaBaiConLaiNhoNhat_TatCaPlayer == 1 && lastCard != null && lastCard.Type == 1)
+                    if (soLaBaiConLaiNhoNhat_TatCaPlayer == 1 && lastCard != null && lastCard.Type == (int)GameRules.Type.DON)
                     {
                         for (int i = xulySources.Count - 1; i >= 0; i--)
                         {
@@ -332,15 +332,15 @@ namespace BigTwo
                     // Last resort against a single, pair or triple: break a pair, triple or type
                     // 5+ combination whose top card is higher. Pairs and triples are broken only
                     // when their top is 47 or lower, or the hand is small.
-                    if (lastCard.Type == 1 || lastCard.Type == 2 || lastCard.Type == 3)
+                    if (lastCard.Type == (int)GameRules.Type.DON || lastCard.Type == (int)GameRules.Type.DOI || lastCard.Type == (int)GameRules.Type.XAM)
                     {
                         for (int i = xulySources.Count - 1; i >= 0; i--)
                         {
                             if (xulySources[i].MaxCard > lastCard.MaxCard)
                             {
-                                if (xulySources[i].Type == 2 || xulySources[i].Type == 3 || xulySources[i].Type >= 5)
+                                if (xulySources[i].Type == (int)GameRules.Type.DOI || xulySources[i].Type == (int)GameRules.Type.XAM || xulySources[i].Type >= (int)GameRules.Type.SANH)
                                 {
-                                    if (xulySources[i].Type != 2 && xulySources[i].Type != 3 || (xulySources[i].MaxCard <= 47 || _danhSachBaiHienTai.Count <= _require2XeHeo))
+                                    if (xulySources[i].Type != (int)GameRules.Type.DOI && xulySources[i].Type != (int)GameRules.Type.XAM || (xulySources[i].MaxCard <= 47 || _danhSachBaiHienTai.Count <= _require2XeHeo))
                                     {
                                         var tach = TachBai(xulySources[i], lastCard);
                                         if (tach != null)
@@ -402,10 +402,10 @@ namespace BigTwo
            
             switch (lastCard.Type)
             {
-                case 1:
+                case (int)GameRules.Type.DON:
                     // For types 5 and 9 the first three cards are skipped, so only cards from the
                     // fourth one up are offered as singles.
-                    if(baiTach.Type == 5 || baiTach.Type == 9)
+                    if(baiTach.Type == (int)GameRules.Type.SANH || baiTach.Type == (int)GameRules.Type.THUNG_PHA_SANH)
                     {
                         for(int i = 3; i < baiTach.ListCard.Count; i++ )
                         {
@@ -427,19 +427,19 @@ namespace BigTwo
                         }
                     }                 
                     break;
-                case 2:
-                    if(baiTach.Type == 8)
+                case (int)GameRules.Type.DOI:
+                    if(baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
                         // A card's rank is value / 4. If the first two sorted cards differ in
                         // rank, the odd card is at index 0, otherwise at the end; removing it
                         // leaves cards of one rank. Example: 8,12,13,14,15 has ranks 2,3,3,3,3, so
                         // 8 goes.
-                        var badConvert = baiTach.ListCard[0] / 4 != baiTach.ListCard[1] / 4 ? 0 : (baiTach.ListCard.Count - 1);
+                        var oddCardIndex = baiTach.ListCard[0] / 4 != baiTach.ListCard[1] / 4 ? 0 : (baiTach.ListCard.Count - 1);
                         // This removal mutates the combination's own list.
-                        baiTach.ListCard.RemoveAt(badConvert);
+                        baiTach.ListCard.RemoveAt(oddCardIndex);
                     }
                     
-                    if (baiTach.Type == 3 || baiTach.Type == 8)
+                    if (baiTach.Type == (int)GameRules.Type.XAM || baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
                         if (baiTach.ListCard[0] > lastCard.MaxCard)
                         {
@@ -447,7 +447,7 @@ namespace BigTwo
                         }
                     }
                     
-                    if(baiTach.Type == 7)
+                    if(baiTach.Type == (int)GameRules.Type.THUNG)
                     {
                         // Finds the lowest card above the table whose rank is repeated later,
                         // giving the cheapest beating pair.
@@ -466,11 +466,11 @@ namespace BigTwo
                         }
                     }
                     break;
-                case 3:
-                    if (baiTach.Type == 8)
+                case (int)GameRules.Type.XAM:
+                    if (baiTach.Type == (int)GameRules.Type.TUQUY_THUNG_PHA_SANH)
                     {
-                        var badConvert = baiTach.ListCard[0] / 4 != baiTach.ListCard[1] / 4 ? 0 : (baiTach.ListCard.Count - 1);
-                        baiTach.ListCard.RemoveAt(badConvert);
+                        var oddCardIndex = baiTach.ListCard[0] / 4 != baiTach.ListCard[1] / 4 ? 0 : (baiTach.ListCard.Count - 1);
+                        baiTach.ListCard.RemoveAt(oddCardIndex);
 
                         if (baiTach.ListCard[0] > lastCard.MaxCard)
                         {
@@ -478,7 +478,7 @@ namespace BigTwo
                         }
                     }
 
-                    if(baiTach.Type == 7)
+                    if(baiTach.Type == (int)GameRules.Type.THUNG)
                     {
                         for(int i = 0; i < baiTach.ListCard.Count - 2; i++)
                         {
@@ -560,7 +560,7 @@ namespace BigTwo
         private bool KiemTraKhaNangConBai(int type)
         {
             // Passes a null card list, so the h.ListCard checks above run against null.
-            return KiemTraKhaNangConBai(new HitCard(type, 0, (List<int>)null));
+            return KiemTraKhaNangConBai(new HitCard(type, 0, null));
         }
 
         /// <summary>
