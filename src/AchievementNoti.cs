@@ -32,13 +32,13 @@ public class AchievementNoti : Singleton<AchievementNoti>
     public void ShowNewAch(int id)
     {
         GameObject canvasOverLay = GameObject.Find("CanvasOverLay");
-        GameObject gameObject = Resources.Load<GameObject>("Prefab/AchievementElementNoti");
+        GameObject prefab = Resources.Load<GameObject>("Prefab/AchievementElementNoti");
         int[] listRequire = GameIds.Achievements.ListRequire;
 
-        GameObject ggg = Instantiate(gameObject, canvasOverLay.transform, true);
-        ggg.SetActive(false);
-        ggg.transform.localScale = new Vector3(1f, 1f, 1f);
-        AchievementElement component = ggg.GetComponent<AchievementElement>();
+        GameObject noti = Instantiate(prefab, canvasOverLay.transform, true);
+        noti.SetActive(false);
+        noti.transform.localScale = new Vector3(1f, 1f, 1f);
+        AchievementElement component = noti.GetComponent<AchievementElement>();
         var current = GameManager.Instance.GetCurrent(id);
         // Ids are 1-based, so id 1 reads ListRequire[0].
         int reach = listRequire[id - 1];
@@ -48,7 +48,7 @@ public class AchievementNoti : Singleton<AchievementNoti>
             NgonNguFactory.Instance.AchievementDescription(id),
             current < reach ? (int)current : reach,
             reach, name2Sprite[GetSpriteIndex(id)], true);
-        ggg.SetActive(true);
+        noti.SetActive(true);
     }
     private int GetSpriteIndex(int id)
     {
