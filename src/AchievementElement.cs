@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Achievement tile whose progress bar, icon alpha and gradient follow current/max; l marks it as
-/// completed.
+/// Achievement tile whose progress bar, icon alpha and gradient follow current/max; achieved
+/// marks it as completed.
 /// </summary>
 public class AchievementElement : MonoBehaviour {
 
@@ -22,24 +22,24 @@ public class AchievementElement : MonoBehaviour {
 	/// <summary>
 	/// max must be non-zero, otherwise the ratios become NaN or Infinity.
 	/// </summary>
-	public void Set(string t, string d, int current, int max, Sprite i, bool l){
-		Ten.text = t;
-		Description.text = d;
+	public void Set(string title, string description, int current, int max, Sprite icon, bool achieved){
+		Ten.text = title;
+		Description.text = description;
 		ProcessValue.text = current + "/" + max;
 		ProcessBar.fillAmount = (float)current / (float)max;
-		Icon.sprite = i;
+		Icon.sprite = icon;
 		// Alpha goes from 100/255 at zero progress to 1 at full progress; for example, 5/10 gives
 		// (100+77.5)/255, about 0.70.
 		Icon.color = new Color(Icon.color.r, Icon.color.g, Icon.color.b, (100 + 155 * (float)current / (float)max) / 255);
 		// The gradient offset runs from 1 at zero progress to -1 at full progress.
 		Icon.gameObject.GetComponent<UnityEngine.UI.Gradient> ().Offset = 1 - (float)current / (float)max * 2;
-		Lock.gameObject.SetActive (current <= 0 && !l);
-		ProcessLock.gameObject.SetActive (!l);
-		DongDau.gameObject.SetActive (l);
-		Complete.gameObject.SetActive (l);
+		Lock.gameObject.SetActive (current <= 0 && !achieved);
+		ProcessLock.gameObject.SetActive (!achieved);
+		DongDau.gameObject.SetActive (achieved);
+		Complete.gameObject.SetActive (achieved);
 		// A completed tile fires its detail toggle once, hides it, and forces full opacity and
 		// offset.
-		if (l) {
+		if (achieved) {
 			Detail.GetComponent<Toggle> ().onValueChanged.Invoke (true);
 			Detail.gameObject.SetActive (false);
 			Icon.color = new Color(Icon.color.r, Icon.color.g, Icon.color.b, 1);
@@ -47,16 +47,16 @@ public class AchievementElement : MonoBehaviour {
 		}
 	}
 
-	public void UpdateObject(int current, int max, bool l){
+	public void UpdateObject(int current, int max, bool achieved){
 		ProcessValue.text = current + "/" + max;
 		ProcessBar.fillAmount = (float)current / (float)max;
 		Icon.color = new Color(Icon.color.r, Icon.color.g, Icon.color.b, (100 + 155 * (float)current / (float)max) / 255);
 		Icon.gameObject.GetComponent<UnityEngine.UI.Gradient> ().Offset = 1 - (float)current / (float)max * 2;
-		Lock.gameObject.SetActive (current <= 0 && !l);
-		ProcessLock.gameObject.SetActive (!l);
-		DongDau.gameObject.SetActive (l);
-		Complete.gameObject.SetActive (l);
-		if (l) {
+		Lock.gameObject.SetActive (current <= 0 && !achieved);
+		ProcessLock.gameObject.SetActive (!achieved);
+		DongDau.gameObject.SetActive (achieved);
+		Complete.gameObject.SetActive (achieved);
+		if (achieved) {
 			Detail.GetComponent<Toggle> ().onValueChanged.Invoke (true);
 			Detail.gameObject.SetActive (false);
 			Icon.color = new Color(Icon.color.r, Icon.color.g, Icon.color.b, 1);
