@@ -23,11 +23,11 @@ public class WaiterDiv : MonoBehaviour {
 	/// <summary>
 	/// One target direction per seat, indexed by turn, used to check the swipe angle.
 	/// </summary>
-	Vector2[] vectorP = new Vector2[4];
+	Vector2[] seatDirections = new Vector2[4];
 	/// <summary>
 	/// Only five flying cards are kept at once; later cards are destroyed after their move.
 	/// </summary>
-	GameObject[] temp = new GameObject[5];
+	GameObject[] flyingCards = new GameObject[5];
 	ThongSoVanBai _thongSoVanBai = new ThongSoVanBai(4, 10, 0, BigTwo.KieuChoi.DemLa);
 	Config.Parameters _parameter = new Config.Parameters ();
 
@@ -35,7 +35,7 @@ public class WaiterDiv : MonoBehaviour {
 	Vector2 pos1 = Vector2.zero;
 	Vector2 pos2 = Vector2.zero;
 	Vector2 deltaPos = Vector2.zero;
-	private bool flag = false;
+	private bool swipeFromDeck = false;
 	private int count = 0;
 	private int numTurn = 0;
 	private int turn = 0;
@@ -45,11 +45,11 @@ public class WaiterDiv : MonoBehaviour {
 	public void OnEnable(){
 		NotiBoard.FadeText (BigTwo.NgonNgu.NgonNguFactory.Instance.NoteDealer + " " + _parameter.DealerSalary.ToString("N0", Const.CultureXu) + " " + BigTwo.NgonNgu.NgonNguFactory.Instance.Currency);
 		// Seat directions in screen space: turn 0 is down-left, 1 right, 2 up, 3 left.
-		vectorP [0] = new Vector2 (-1, -1);
-		vectorP [1] = new Vector2 (1, 0);
-		vectorP [2] = new Vector2 (0, 1);
-		vectorP [3] = new Vector2 (-1, 0);
-		flag = false;
+		seatDirections [0] = new Vector2 (-1, -1);
+		seatDirections [1] = new Vector2 (1, 0);
+		seatDirections [2] = new Vector2 (0, 1);
+		seatDirections [3] = new Vector2 (-1, 0);
+		swipeFromDeck = false;
 		count = 0;
 		turn = 0;
 		numTurn = 0;
@@ -98,7 +98,7 @@ public class WaiterDiv : MonoBehaviour {
 			foreach (RaycastResult result in results) {
 				// A swipe counts only if it started on the middle deck.
 				if (result.gameObject == backMiddle) {
-					flag = true;
+					swipeFromDeck = true;
 					break;
 				}
 			}
@@ -106,25 +106,25 @@ public class WaiterDiv : MonoBehaviour {
 
 		if (Input.GetMouseButtonUp (0)) {		
 			pos2 = new Vector2 (Input.mousePosition.x, Input.mousePosition.y);
-			if (flag) {
+			if (swipeFromDeck) {
 				deltaPos = new Vector2 (pos2.x - pos1.x, pos2.y - pos1.y);
 				// A zero-length swipe keeps the old angle, which is 180 after each dealt card, so
 				// a tap never deals.
 				if (deltaPos != Vector2.zero) {
-					angle = Vector2.Angle (vectorP [turn], deltaPos);
+					angle = Vector2.Angle (seatDirections [turn], deltaPos);
 				}
 				// Vector2.Angle is never negative, so this accepts swipes within 30 degrees of the
 				// current seat direction.
 				if (angle > -30 && angle < 30) {
-					temp [count] = (GameObject)Instantiate (card.gameObject, handAnimation.transform.parent, true);
-					temp [count].transform.SetAsLastSibling ();
-					temp [count].SetActive (true);
-					iTween.MoveTo (temp [count], backCards [turn].transform.position, Const.ThoiGianPhatBai);
+					flyingCards [count] = (GameObject)Instantiate (card.gameObject, handAnimation.transform.parent, true);
+					flyingCards [count].transform.SetAsLastSibling ();
+					flyingCards [count].SetActive (true);
+					iTween.MoveTo (flyingCards [count], backCards [turn].transform.position, Const.ThoiGianPhatBai);
 					Manager.Audio.Instance.PlaySoundDiv ();
 					// Once slots 0 to 4 are filled, slot 4 is reused, and its card is destroyed
 					// shortly after the move ends.
 					if (count >= 4) {
-						GameObject.Destroy (temp [count], Const.ThoiGianPhatBai + 0.2f);
+						GameObject.Destroy (flyingCards [count], Const.ThoiGianPhatBai + 0.2f);
 					} else {
 						count++;
 					}
@@ -148,7 +148,7 @@ public class WaiterDiv : MonoBehaviour {
 				}
 			}
 
-			flag = false;
+			swipeFromDeck = false;
 		}
 	}
 
@@ -193,8 +193,8 @@ public class WaiterDiv : MonoBehaviour {
 
 	public void destroyCard(){
 		for (int i = 0; i < count; i++) {
-			if (temp [i] != null) {
-				GameObject.Destroy (temp [i]);
+			if (flyingCards [i] != null) {
+				GameObject.Destroy (flyingCards [i]);
 			}
 		}
 	}
