@@ -108,8 +108,8 @@ public class HuanChuong : MonoBehaviour {
 		}
 	}
 
-	void ShowThongTin(MedalType temp){
-		NotiBoard.OpenNoti("<b>" + MedalTypeName(temp)  + "</b> " + MedalTypeInfo(temp) + "\n" + NgonNguFactory.Instance.Requirement + ": " + MedalTypeRequirement(temp) + " <b>\n(" + NgonNguFactory.Instance.Awarded + ")</b>", NgonNguFactory.Instance.Medal);
+	void ShowThongTin(MedalType medal){
+		NotiBoard.OpenNoti("<b>" + MedalTypeName(medal)  + "</b> " + MedalTypeInfo(medal) + "\n" + NgonNguFactory.Instance.Requirement + ": " + MedalTypeRequirement(medal) + " <b>\n(" + NgonNguFactory.Instance.Awarded + ")</b>", NgonNguFactory.Instance.Medal);
 	}
 
 	string MedalTypeSpriteName(MedalType m){
