@@ -99,9 +99,7 @@ public class HuanChuong : MonoBehaviour {
 	void SetClickMedals(){
 		if(!initAction && MedalContent.activeSelf){
 			foreach(KeyValuePair<GameObject, MedalType> _each in _listMedalObject){
-				// Copies the pair so each listener keeps its own medal.
-				var final_each = _each;
-				_each.Key.GetComponent<Button>().onClick.AddListener(() => ShowThongTin(final_each.Value));
+				_each.Key.GetComponent<Button>().onClick.AddListener(() => ShowThongTin(_each.Value));
 			}
 			// Guards against adding a second listener to each button if this runs again.
 			initAction = true;
