@@ -12,10 +12,10 @@ public class InputName : MonoBehaviour {
 	public Text ButtonText;
 	public Text NoteText;
 	void OnEnable(){
-		String gt = ZPlayerPrefs.GetString("playerName");
+		String savedName = ZPlayerPrefs.GetString("playerName");
 		// Pre-fills a name saved earlier so going back to this screen keeps it.
-		if(gt != ""){
-			inputName.text = gt;
+		if(savedName != ""){
+			inputName.text = savedName;
 		}
 		WelcomeText.text = NgonNguFactory.Instance.Welcome;
 		InputFieldText.text = NgonNguFactory.Instance.EnterHere;
