@@ -21,17 +21,17 @@ public class PlayerAvatars : MonoBehaviour
         _avatarsSprites = AvatarSprites.GetSprites();
     }
 
-    public void SetupPlayerAvatar(List<ThongTinNguoiChoi> t)
+    public void SetupPlayerAvatar(List<ThongTinNguoiChoi> players)
     {
-        for (int i = 0; i < t.Count; i++)
+        for (int i = 0; i < players.Count; i++)
         {
             // IdAvt is used directly as an index into the avatar sprite array.
-            AvatarImages[i].sprite = _avatarsSprites[t[i].IdAvt];
-            NameTexts[i].text = t[i].Ten;
-            XuTexts[i].text = Util.MoneyToString(t[i].SoXu);
+            AvatarImages[i].sprite = _avatarsSprites[players[i].IdAvt];
+            NameTexts[i].text = players[i].Ten;
+            XuTexts[i].text = Util.MoneyToString(players[i].SoXu);
         }
 
-        for (int i = t.Count; i < 4; i++)
+        for (int i = players.Count; i < 4; i++)
         {
             PlayerObjs[i].SetActive(false);
         }
