@@ -26,13 +26,13 @@ public class AchievementElement : MonoBehaviour {
 		Ten.text = title;
 		Description.text = description;
 		ProcessValue.text = current + "/" + max;
-		ProcessBar.fillAmount = (float)current / (float)max;
+		ProcessBar.fillAmount = (float)current / max;
 		Icon.sprite = icon;
 		// Alpha goes from 100/255 at zero progress to 1 at full progress; for example, 5/10 gives
 		// (100+77.5)/255, about 0.70.
-		Icon.color = new Color(Icon.color.r, Icon.color.g, Icon.color.b, (100 + 155 * (float)current / (float)max) / 255);
+		Icon.color = new Color(Icon.color.r, Icon.color.g, Icon.color.b, (100 + 155 * (float)current / max) / 255);
 		// The gradient offset runs from 1 at zero progress to -1 at full progress.
-		Icon.gameObject.GetComponent<UnityEngine.UI.Gradient> ().Offset = 1 - (float)current / (float)max * 2;
+		Icon.gameObject.GetComponent<UnityEngine.UI.Gradient> ().Offset = 1 - (float)current / max * 2;
 		Lock.gameObject.SetActive (current <= 0 && !achieved);
 		ProcessLock.gameObject.SetActive (!achieved);
 		DongDau.gameObject.SetActive (achieved);
@@ -49,9 +49,9 @@ public class AchievementElement : MonoBehaviour {
 
 	public void UpdateObject(int current, int max, bool achieved){
 		ProcessValue.text = current + "/" + max;
-		ProcessBar.fillAmount = (float)current / (float)max;
-		Icon.color = new Color(Icon.color.r, Icon.color.g, Icon.color.b, (100 + 155 * (float)current / (float)max) / 255);
-		Icon.gameObject.GetComponent<UnityEngine.UI.Gradient> ().Offset = 1 - (float)current / (float)max * 2;
+		ProcessBar.fillAmount = (float)current / max;
+		Icon.color = new Color(Icon.color.r, Icon.color.g, Icon.color.b, (100 + 155 * (float)current / max) / 255);
+		Icon.gameObject.GetComponent<UnityEngine.UI.Gradient> ().Offset = 1 - (float)current / max * 2;
 		Lock.gameObject.SetActive (current <= 0 && !achieved);
 		ProcessLock.gameObject.SetActive (!achieved);
 		DongDau.gameObject.SetActive (achieved);

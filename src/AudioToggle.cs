@@ -10,19 +10,19 @@ public class AudioToggle : MonoBehaviour {
 		// The parent name decides which switch the toggle reflects; unknown parents fall back to
 		// "sound".
 		if (transform.parent.name == "AmThanh") { //am thanh
-			if ((bool)Switcher.Get ("sound")) {
+			if (Switcher.Get ("sound")) {
 				toggle.isOn = true;
 			} else {
 				toggle.isOn = false;
 			}
 		} else if (transform.parent.name == "GiongNoi") {//giong noi
-			if ((bool)Switcher.Get ("giong_noi")) {
+			if (Switcher.Get ("giong_noi")) {
 				toggle.isOn = true;
 			} else {
 				toggle.isOn = false;
 			}
 		} else {
-			if ((bool)Switcher.Get ("sound")) {
+			if (Switcher.Get ("sound")) {
 				toggle.isOn = true;
 			} else {
 				toggle.isOn = false;

@@ -23,7 +23,7 @@ public class NotiBoard : MonoBehaviour
         {
             DestroyNoti();
         }
-        notiBoard = (GameObject)Instantiate(Resources.Load<GameObject>("Prefab/Noti/BoardNoti"));
+        notiBoard = Instantiate(Resources.Load<GameObject>("Prefab/Noti/BoardNoti"));
         notiBoard.transform.SetParent(GameObject.Find("CanvasNoti").transform, false);
         Text[] txt = notiBoard.transform.GetComponentsInChildren<Text>();
         txt[0].text = title;
@@ -65,7 +65,7 @@ public class NotiBoard : MonoBehaviour
         {
             DestroyNoti();
         }
-        notiBoard = (GameObject)Instantiate(Resources.Load<GameObject>("Prefab/Noti/BoardChoose"));
+        notiBoard = Instantiate(Resources.Load<GameObject>("Prefab/Noti/BoardChoose"));
         notiBoard.transform.SetParent(GameObject.Find("CanvasNoti").transform, false);
         Text[] txt = notiBoard.transform.GetComponentsInChildren<Text>();
         txt[0].text = title != "" ? title : NgonNgu.NgonNguFactory.Instance.Notification;
@@ -106,7 +106,7 @@ public class NotiBoard : MonoBehaviour
         {
             DestroyNoti();
         }
-        notiBoard = (GameObject)Instantiate(Resources.Load<GameObject>("Prefab/Noti/BoardChoose3"));
+        notiBoard = Instantiate(Resources.Load<GameObject>("Prefab/Noti/BoardChoose3"));
         notiBoard.transform.SetParent(GameObject.Find("CanvasNoti").transform, false);
         Text[] txt = notiBoard.transform.GetComponentsInChildren<Text>();
         txt[0].text = title == "" ? NgonNgu.NgonNguFactory.Instance.Notification : title;
@@ -181,7 +181,7 @@ public class NotiBoard : MonoBehaviour
     /// </summary>
     public static void FadeText(string text)
     {
-        GameObject notiObj = (GameObject)Instantiate(Resources.Load<GameObject>("Prefab/Text/FadeText"));
+        GameObject notiObj = Instantiate(Resources.Load<GameObject>("Prefab/Text/FadeText"));
         notiObj.GetComponent<Text>().text = text;
         notiObj.transform.SetParent(GameObject.Find("CanvasOverLay").transform.Find("ContainFadeText"), false);
         notiObj.transform.SetAsLastSibling();
@@ -228,7 +228,7 @@ public class NotiBoard : MonoBehaviour
         {
             DestroyNoti();
         }
-        notiBoard = (GameObject)Instantiate(Resources.Load<GameObject>("Prefab/Noti/BoardLoading"));
+        notiBoard = Instantiate(Resources.Load<GameObject>("Prefab/Noti/BoardLoading"));
         notiBoard.transform.SetParent(GameObject.Find("CanvasNoti").transform, false);
         Text[] txt = notiBoard.transform.GetComponentsInChildren<Text>();
         Button button = notiBoard.transform.GetComponentInChildren<Button>();

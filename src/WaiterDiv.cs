@@ -116,7 +116,7 @@ public class WaiterDiv : MonoBehaviour {
 				// Vector2.Angle is never negative, so this accepts swipes within 30 degrees of the
 				// current seat direction.
 				if (angle > -30 && angle < 30) {
-					flyingCards [count] = (GameObject)Instantiate (card.gameObject, handAnimation.transform.parent, true);
+					flyingCards [count] = Instantiate (card.gameObject, handAnimation.transform.parent, true);
 					flyingCards [count].transform.SetAsLastSibling ();
 					flyingCards [count].SetActive (true);
 					iTween.MoveTo (flyingCards [count], backCards [turn].transform.position, Const.ThoiGianPhatBai);
