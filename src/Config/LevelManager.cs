@@ -106,29 +106,29 @@ namespace Config
         public static ObscuredLong[] GetMoneyBet(ObscuredLong money, KieuChoi kc)
         {
             int level = MoneyToLevel(money);
-            ObscuredLong[] check = new ObscuredLong[3];
+            ObscuredLong[] bets = new ObscuredLong[3];
             switch (kc)
             {
                 case KieuChoi.DemLa:
-                    check[0] = (_dem_la_money_bet[level, 0]);
-                    check[1] = (_dem_la_money_bet[level, 1]);
-                    check[2] = (_dem_la_money_bet[level, 2]);
+                    bets[0] = (_dem_la_money_bet[level, 0]);
+                    bets[1] = (_dem_la_money_bet[level, 1]);
+                    bets[2] = (_dem_la_money_bet[level, 2]);
                     break;
                 case KieuChoi.NhatAnTat:
-                    check[0] = (_nhat_an_tat_money_bet[level, 2]);
-                    check[1] = (_nhat_an_tat_money_bet[level, 1]);
-                    check[2] = (_nhat_an_tat_money_bet[level, 0]);
+                    bets[0] = (_nhat_an_tat_money_bet[level, 2]);
+                    bets[1] = (_nhat_an_tat_money_bet[level, 1]);
+                    bets[2] = (_nhat_an_tat_money_bet[level, 0]);
                     break;
                 case KieuChoi.TruyenThong:
-                    check[0] = (_truyen_thong_money_bet[level, 2]);
-                    check[1] = (_truyen_thong_money_bet[level, 1]);
-                    check[2] = (_truyen_thong_money_bet[level, 0]);
+                    bets[0] = (_truyen_thong_money_bet[level, 2]);
+                    bets[1] = (_truyen_thong_money_bet[level, 1]);
+                    bets[2] = (_truyen_thong_money_bet[level, 0]);
                     break;
                 default:
                     break;
             }
 
-            return check;
+            return bets;
         }
 
         /// <summary>
@@ -136,24 +136,24 @@ namespace Config
         /// </summary>
         public static void XuLyLevelUp(System.Action act = null, System.Action actUp = null, System.Action actDown = null)
         {
-            var temp = CheckLevelUp(ZPlayerPrefs.GetLong("chipPlayer"), PlayerPrefs.GetInt("level"));
-            if (temp != "")
+            var levelChange = CheckLevelUp(ZPlayerPrefs.GetLong("chipPlayer"), PlayerPrefs.GetInt("level"));
+            if (levelChange != "")
             {
-                char s = temp[0];
-                temp = temp.Remove(0, 1);
+                char sign = levelChange[0];
+                levelChange = levelChange.Remove(0, 1);
                 // The stored level is overwritten before the notice, so the same change is not
                 // reported again on the next call.
                 PlayerPrefs.SetInt("level", MoneyToLevel(ZPlayerPrefs.GetLong("chipPlayer")));
-                if (s == '+')
+                if (sign == '+')
                 {
-                    NotiBoard.OpenNoti(NgonNguFactory.Instance.LevelUp + " \n<color=#ffa500ff>" + temp + "</color>" , NgonNguFactory.Instance.Congratulation, null);
+                    NotiBoard.OpenNoti(NgonNguFactory.Instance.LevelUp + " \n<color=#ffa500ff>" + levelChange + "</color>" , NgonNguFactory.Instance.Congratulation, null);
                     if (actUp != null)
                         actUp();
                     
                 }
                 else
                 {
-                    NotiBoard.OpenNoti(NgonNguFactory.Instance.LevelDown + " \n <color=#ffa500ff>" + temp + "</color>", NgonNguFactory.Instance.Aww, null);
+                    NotiBoard.OpenNoti(NgonNguFactory.Instance.LevelDown + " \n <color=#ffa500ff>" + levelChange + "</color>", NgonNguFactory.Instance.Aww, null);
                     if (actDown != null)
                         actDown();
                 }
