@@ -43,7 +43,7 @@ public class PopupTaoBan : MonoBehaviour
         int i = (int)SliderMucCuoc.value;
         // The stake list depends on both the chip count and the game type.
         ObscuredLong[] MucCuocArray = Config.LevelManager.GetMoneyBet(ZPlayerPrefs.GetLong("chipPlayer"), (BigTwo.KieuChoi)ZPlayerPrefs.GetInt("kieuChoi"));
-        MucCuocText.text = MucCuocArray[(int)SliderMucCuoc.value].ToString("N0", Const.CultureXu);
+        MucCuocText.text = MucCuocArray[i].ToString("N0", Const.CultureXu);
         // Stores the amount as well as the index, so LoadPlayScene can compare it without the
         // list.
         ZPlayerPrefs.SetLong("moneyBet", MucCuocArray[i]);
