@@ -153,10 +153,10 @@ public class GuideGame : MonoBehaviour {
         }
     }
 
-    public void ChangeText(string t)
+    public void ChangeText(string text)
     {
         objChat.SetActive(false);
-        objText.GetComponent<Text>().text = t;
+        objText.GetComponent<Text>().text = text;
         objChat.SetActive(true);
         objChat.GetComponent<Animator>().Play("Appear");
     }
