@@ -24,7 +24,7 @@ public class SelectAvatarManager : MonoBehaviour {
                 _instance = FindObjectOfType<SelectAvatarManager>();
 
                 if (_instance == null) {
-                    Debug.LogError("Try to get CheckClick Instance but it don't have!");
+                    Debug.LogError("Try to get SelectAvatarManager Instance but it don't have!");
                     return null;
                 }
             }
