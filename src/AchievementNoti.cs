@@ -33,7 +33,6 @@ public class AchievementNoti : Singleton<AchievementNoti>
     {
         GameObject canvasOverLay = GameObject.Find("CanvasOverLay");
         GameObject prefab = Resources.Load<GameObject>("Prefab/AchievementElementNoti");
-        int[] listRequire = GameIds.Achievements.ListRequire;
 
         GameObject noti = Instantiate(prefab, canvasOverLay.transform, true);
         noti.SetActive(false);
@@ -41,7 +40,7 @@ public class AchievementNoti : Singleton<AchievementNoti>
         AchievementElement component = noti.GetComponent<AchievementElement>();
         var current = GameManager.Instance.GetCurrent(id);
         // Ids are 1-based, so id 1 reads ListRequire[0].
-        int reach = listRequire[id - 1];
+        int reach = GameIds.Achievements.ListRequire[id - 1];
         // Progress is capped at the goal: current 12 with reach 10 shows 10.
         component.Set(
             NgonNguFactory.Instance.Achievement(id), 

@@ -34,9 +34,8 @@ public class PopupAchievement : MonoBehaviour
             spritesDict[int.Parse(item.name)] = item;
         }
 
-        var ids = GameIds.Achievements.ListSorting;
         int idx = 0;
-        foreach (var id in ids)
+        foreach (var id in GameIds.Achievements.ListSorting)
         {
             var go = Instantiate(prefab, ContentScroll.transform, false);
             var ae = go.GetComponent<AchievementElement>();

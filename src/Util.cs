@@ -163,8 +163,7 @@ public class Util : ScriptableObject
 
         // The rect is fixed at 128x128 from the bottom-left, so the cached image must be at least
         // that size.
-        Sprite sprite = Sprite.Create(tex, new Rect(0f, 0f, 128f, 128f), new Vector2(0, 0));
-        return sprite;
+        return Sprite.Create(tex, new Rect(0f, 0f, 128f, 128f), new Vector2(0, 0));
     }
 
     /// <summary>
