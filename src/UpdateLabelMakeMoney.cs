@@ -19,7 +19,6 @@ public class UpdateLabelMakeMoney : MonoBehaviour {
 		// Any ZPlayerPrefs change refreshes the label, even changes to unrelated keys.
 		ZPlayerPrefs.Change += _onChange = (s, e) => {
 			UpdateMoneyLabel ();
-			return;
 		};
 	}
 
