@@ -32,23 +32,22 @@ public class AchievementNoti : Singleton<AchievementNoti>
     public void ShowNewAch(int id)
     {
         GameObject canvasOverLay = GameObject.Find("CanvasOverLay");
-        GameObject gameObject = Resources.Load<GameObject>("Prefab/AchievementElementNoti");
-        int[] listRequire = GameIds.Achievements.ListRequire;
+        GameObject prefab = Resources.Load<GameObject>("Prefab/AchievementElementNoti");
 
-        GameObject ggg = Instantiate(gameObject, canvasOverLay.transform, true);
-        ggg.SetActive(false);
-        ggg.transform.localScale = new Vector3(1f, 1f, 1f);
-        AchievementElement component = ggg.GetComponent<AchievementElement>();
+        GameObject noti = Instantiate(prefab, canvasOverLay.transform, true);
+        noti.SetActive(false);
+        noti.transform.localScale = new Vector3(1f, 1f, 1f);
+        AchievementElement component = noti.GetComponent<AchievementElement>();
         var current = GameManager.Instance.GetCurrent(id);
         // Ids are 1-based, so id 1 reads ListRequire[0].
-        int reach = listRequire[id - 1];
+        int reach = GameIds.Achievements.ListRequire[id - 1];
         // Progress is capped at the goal: current 12 with reach 10 shows 10.
         component.Set(
             NgonNguFactory.Instance.Achievement(id), 
             NgonNguFactory.Instance.AchievementDescription(id),
             current < reach ? (int)current : reach,
             reach, name2Sprite[GetSpriteIndex(id)], true);
-        ggg.SetActive(true);
+        noti.SetActive(true);
     }
     private int GetSpriteIndex(int id)
     {

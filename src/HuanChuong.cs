@@ -99,17 +99,15 @@ public class HuanChuong : MonoBehaviour {
 	void SetClickMedals(){
 		if(!initAction && MedalContent.activeSelf){
 			foreach(KeyValuePair<GameObject, MedalType> _each in _listMedalObject){
-				// Copies the pair so each listener keeps its own medal.
-				var final_each = _each;
-				_each.Key.GetComponent<Button>().onClick.AddListener(() => ShowThongTin(final_each.Value));
+				_each.Key.GetComponent<Button>().onClick.AddListener(() => ShowThongTin(_each.Value));
 			}
 			// Guards against adding a second listener to each button if this runs again.
 			initAction = true;
 		}
 	}
 
-	void ShowThongTin(MedalType temp){
-		NotiBoard.OpenNoti("<b>" + MedalTypeName(temp)  + "</b> " + MedalTypeInfo(temp) + "\n" + NgonNguFactory.Instance.Requirement + ": " + MedalTypeRequirement(temp) + " <b>\n(" + NgonNguFactory.Instance.Awarded + ")</b>", NgonNguFactory.Instance.Medal);
+	void ShowThongTin(MedalType medal){
+		NotiBoard.OpenNoti("<b>" + MedalTypeName(medal)  + "</b> " + MedalTypeInfo(medal) + "\n" + NgonNguFactory.Instance.Requirement + ": " + MedalTypeRequirement(medal) + " <b>\n(" + NgonNguFactory.Instance.Awarded + ")</b>", NgonNguFactory.Instance.Medal);
 	}
 
 	string MedalTypeSpriteName(MedalType m){
