@@ -475,7 +475,7 @@ public class EnviromentReal : BigTwo.Enviroment
     protected override bool KiemTraBaiHopLe(HitCard hitCard)
     {
         // kiem tra bai dung luat
-        if (GameRules.KiemTraBaiHopLe(hitCard.ListCard) != 0)
+        if (GameRules.KiemTraBaiHopLe(hitCard.ListCard) != (int)PoolType.Wast)
         {
             // kiem tra bai lon hon
             if (GameRules.SoSanh(hitCard, _lastCard))

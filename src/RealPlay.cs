@@ -461,10 +461,10 @@ public class RealPlay : MonoBehaviour
         // Sorting puts the highest card last, used as the HitCard's top card (for a full house the
         // highest of its three, as ScanList ranks it), and the lowest first for the opening check.
         _laBaiSeDanh.Sort();
-        var laBaiDanh = new HitCard(kieuDanhBai, 0, _laBaiSeDanh, kieuDanhBai == 7 ? _laBaiSeDanh.Last(c => c / 4 == _laBaiSeDanh[2] / 4) : _laBaiSeDanh[_laBaiSeDanh.Count - 1]);
+        var laBaiDanh = new HitCard(kieuDanhBai, 0, _laBaiSeDanh, kieuDanhBai == (int)CardType.CaiLung ? _laBaiSeDanh.Last(c => c / 4 == _laBaiSeDanh[2] / 4) : _laBaiSeDanh[_laBaiSeDanh.Count - 1]);
 
         // Type 0 means the selection forms no valid combination.
-        if (kieuDanhBai == 0)
+        if (kieuDanhBai == (int)PoolType.Wast)
         {
             NotiBoard.FadeText(NgonNguFactory.Instance.InvalidCard);
             return;

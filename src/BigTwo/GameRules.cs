@@ -291,10 +291,10 @@ namespace BigTwo
                 case (int)CardType.Flush:
                     res += " Thung - ";
                     break;
-                case 7:
+                case (int)CardType.CaiLung:
                     res += " Cu Lu - ";
                     break;
-                case 8:
+                case (int)CardType.TuQuy:
                     res += " Tu Quy - ";
                     break;
                 case (int)CardType.StradghtFlush:

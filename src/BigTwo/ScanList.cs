@@ -31,7 +31,7 @@ namespace BigTwo
 
                 jj_.Add(k);
                 gc_.danhSachBai = jj_;
-                gc_.loaiBai = 1;
+                gc_.loaiBai = (int)DanhBaiType.Le;
                 gc_.maxCard = jj_[0];
 
                 danhSachBaiRoi_.Add(demMoc_++, gc_);
@@ -91,7 +91,7 @@ namespace BigTwo
                         // stronger card of the pair.
                         jj_.Reverse();
                         gc_.danhSachBai = jj_;
-                        gc_.loaiBai = 2;
+                        gc_.loaiBai = (int)DanhBaiType.Doi;
                         gc_.maxCard = jj_[0];
 
                         danhSachBaiRoi_.Add(demMoc_++, gc_);
@@ -144,7 +144,7 @@ namespace BigTwo
                         jj_.Add(k + i);
                         jj_.Add(k + i + 1);
                         gc_.danhSachBai = jj_;
-                        gc_.loaiBai = 3;
+                        gc_.loaiBai = (int)DanhBaiType.Sam;
                         gc_.maxCard = jj_[0];
                         danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -162,7 +162,7 @@ namespace BigTwo
                             jj_.Add(k + 1);
                             jj_.Add(k + i + 1);
                             gc_.danhSachBai = jj_;
-                            gc_.loaiBai = 3;
+                            gc_.loaiBai = (int)DanhBaiType.Sam;
                             gc_.maxCard = jj_[0];
                             danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -236,7 +236,7 @@ namespace BigTwo
                                                     jj_.Add(limit_ - 8 - x);
                                                     jj_.Add(z);
                                                     gc_.danhSachBai = jj_;
-                                                    gc_.loaiBai = 5;
+                                                    gc_.loaiBai = (int)CardType.Straight;
                                                     gc_.maxCard = jj_[0];
                                                     danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -327,7 +327,7 @@ namespace BigTwo
                                     jj_.Add(tempRo_[y]);
                                     jj_.Add(tempRo_[z]);
                                     gc_.danhSachBai = jj_;
-                                    gc_.loaiBai = 6;
+                                    gc_.loaiBai = (int)CardType.Flush;
                                     gc_.maxCard = jj_[0];
                                     danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -359,7 +359,7 @@ namespace BigTwo
                                     jj_.Add(tempCo_[y]);
                                     jj_.Add(tempCo_[z]);
                                     gc_.danhSachBai = jj_;
-                                    gc_.loaiBai = 6;
+                                    gc_.loaiBai = (int)CardType.Flush;
                                     gc_.maxCard = jj_[0];
                                     danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -391,7 +391,7 @@ namespace BigTwo
                                     jj_.Add(tempPhe_[y]);
                                     jj_.Add(tempPhe_[z]);
                                     gc_.danhSachBai = jj_;
-                                    gc_.loaiBai = 6;
+                                    gc_.loaiBai = (int)CardType.Flush;
                                     gc_.maxCard = jj_[0];
                                     danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -423,7 +423,7 @@ namespace BigTwo
                                     jj_.Add(tempBich_[y]);
                                     jj_.Add(tempBich_[z]);
                                     gc_.danhSachBai = jj_;
-                                    gc_.loaiBai = 6;
+                                    gc_.loaiBai = (int)CardType.Flush;
                                     gc_.maxCard = jj_[0];
                                     danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -468,7 +468,7 @@ namespace BigTwo
                         jj_.AddRange(j.ListCard);
 
                         gc_.danhSachBai = jj_;
-                        gc_.loaiBai = 7;
+                        gc_.loaiBai = (int)CardType.CaiLung;
                         // maxCard is taken from the triple in both branches, so the pair's rank
                         // never decides the full house's strength.
                         gc_.maxCard = i.MaxCard;
@@ -483,7 +483,7 @@ namespace BigTwo
                         jj_.AddRange(i.ListCard);
                         jj_.AddRange(j.ListCard);
                         gc_.danhSachBai = jj_;
-                        gc_.loaiBai = 7;
+                        gc_.loaiBai = (int)CardType.CaiLung;
                         gc_.maxCard = i.MaxCard;
                         danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -538,7 +538,7 @@ namespace BigTwo
                             jj_.Add(k + 2);
                             jj_.Add(k + 3);
                             gc_.danhSachBai = jj_;
-                            gc_.loaiBai = 8;
+                            gc_.loaiBai = (int)CardType.TuQuy;
                             gc_.maxCard = jj_[0];
                             danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -571,7 +571,7 @@ namespace BigTwo
             {
                 foreach (HitCard k in Flush6(i.ListCard))
                 {
-                    returnDanhSachRiengBiet_.Add(new HitCard(9, -1, k.ListCard));
+                    returnDanhSachRiengBiet_.Add(new HitCard((int)CardType.StradghtFlush, -1, k.ListCard));
                 }
             }
 
@@ -600,7 +600,7 @@ namespace BigTwo
         {
             List<int> danhSachTam_ = new List<int>(l);
             List<HitCard> returnDanhSachRiengBiet_ = new List<HitCard>();
-            int kieu = 0;
+            int kieu = (int)PoolType.Wast;
 
             List<int> jj_ = new List<int>();
             jj_.Clear();
@@ -611,7 +611,7 @@ namespace BigTwo
             // several matches falls through to the weaker checks.
             if (StraightFlush9(jj_).Count == 1)
             {
-                kieu = 9;
+                kieu = (int)CardType.StradghtFlush;
                 return kieu;
             }
             // jj_ is refilled from the untouched copy before each scan, so every check starts from
@@ -620,14 +620,14 @@ namespace BigTwo
             jj_.AddRange(danhSachTam_);
             if (Four8(jj_).Count == 1)
             {
-                kieu = 8;
+                kieu = (int)CardType.TuQuy;
                 return kieu;
             }
             jj_.Clear();
             jj_.AddRange(danhSachTam_);
             if (FullHouse7(jj_).Count == 1)
             {
-                kieu = 7;
+                kieu = (int)CardType.CaiLung;
                 return kieu;
             }
 
@@ -635,7 +635,7 @@ namespace BigTwo
             jj_.AddRange(danhSachTam_);
             if (Flush6(jj_).Count == 1)
             {
-                kieu = 6;
+                kieu = (int)CardType.Flush;
                 return kieu;
             }
 
@@ -643,7 +643,7 @@ namespace BigTwo
             jj_.AddRange(danhSachTam_);
             if (Straight5(jj_).Count == 1)
             {
-                kieu = 5;
+                kieu = (int)CardType.Straight;
                 return kieu;
             }
 
