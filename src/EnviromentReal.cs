@@ -282,7 +282,7 @@ public class EnviromentReal : BigTwo.Enviroment
                 {
                     for (int i = 0; i < _thongSoVanBai.SoNguoiChoi; i++)
                     {
-                        if (_danhSachXepHang[i] == 4)
+                        if (_danhSachXepHang[i] == (int)RankType.Not)
                         {
                             _danhSachXepHang[i] = _thuTuXepHang++;
                         }

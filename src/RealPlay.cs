@@ -324,11 +324,11 @@ public class RealPlay : MonoBehaviour
         for (int i = 1; i < args.DanhSachXepHang.Count; i++)
         {
             // Rank value 1 gets a short, half-delay reaction.
-            if (args.DanhSachXepHang[i] == 1)
+            if (args.DanhSachXepHang[i] == (int)RankType.First)
             {
                 _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.VoDoi, 1), (float)Const.ThoiGianPhanUng / 2f);
             }
-            else if (args.DanhSachXepHang[i] == 5)
+            else if (args.DanhSachXepHang[i] == (int)RankType.Corc)
             {
                 _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.ThoiHang, 1), (float)Const.ThoiGianPhanUng);
                 _aiAnalyzes[Util.RandomKhac(1, _thongSoVanBai.SoNguoiChoi, i)].Action(new CaldeLix.EventHit(CaldeLix.ActionType.ThoiHang, 3), (float)Const.ThoiGianPhanUng * 1.5f);

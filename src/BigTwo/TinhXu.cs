@@ -34,7 +34,7 @@ namespace BigTwo
 
             for (int i = 0; i < _thongSoVanBai.SoNguoiChoi; i++)
             {
-                if (_danhSachXepHang[i] == 6)
+                if (_danhSachXepHang[i] == (int)RankType.Bug)
                 {
                     long bm = TinhXuBiMat(i);
                     AT[i] += bm;
@@ -181,7 +181,7 @@ namespace BigTwo
             {
                 for (int i = 0; i < _thongSoVanBai.SoNguoiChoi; i++)
                 {
-                    if (_danhSachXepHang[i] != 1)
+                    if (_danhSachXepHang[i] != (int)RankType.First)
                     {
                         TienBiMat = TinhXuBiMat(i);
                         TongT[i] += TienBiMat;
@@ -214,14 +214,14 @@ namespace BigTwo
         {
             int thu = _danhSachXepHang[indexP];
 
-            if (thu == 1 || thu == 0)
+            if (thu == (int)RankType.First || thu == 0)
             {
                 return 0;
             }
 
             long tienBiMat = -_thongSoVanBai.SoTienCuoc;
 
-            if (thu == 6)
+            if (thu == (int)RankType.Bug)
             {
                 switch (_thongSoVanBai.KieuChoi)
                 {
@@ -238,7 +238,7 @@ namespace BigTwo
                         break;
                 }
             }
-            else if (thu == 5)
+            else if (thu == (int)RankType.Corc)
             {
                 switch (_thongSoVanBai.KieuChoi)
                 {
