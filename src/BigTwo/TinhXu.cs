@@ -386,8 +386,8 @@ namespace BigTwo
                     break;
                 }
 
-                // KieuChoi value 0 charges nothing.
-                if (_thongSoVanBai.KieuChoi != 0)
+                // DemLa charges nothing.
+                if (_thongSoVanBai.KieuChoi != KieuChoi.DemLa)
                 {
                     if (pigCard.MaxCard > 47)
                     {
