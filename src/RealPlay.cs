@@ -227,7 +227,6 @@ public class RealPlay : MonoBehaviour
 
     private void ChoNguoiChoi(object sender, EventArgs e)
     {
-        _ = (WaitForPlayerEventArgs)e;
     }
 
     private void ThayDoiXu(object sender, EventArgs e)
@@ -356,7 +355,6 @@ public class RealPlay : MonoBehaviour
 
     private void DuoiNguoiChoi(object sender, EventArgs e)
     {
-        _ = (WaitForPlayerEventArgs)e;
     }
 
     #endregion
