@@ -215,7 +215,7 @@ public class RealPlay : MonoBehaviour
 
         _objManager.SetBorderDenLuot(args.PlayerIndex);
         // Tracks whose turn it is for later turn handling.
-        _luotTurnHienTai = args.PlayerIndex; ;
+        _luotTurnHienTai = args.PlayerIndex;
 
         if (args.PlayerIndex == 0)
         {
