@@ -63,7 +63,7 @@ public class GameObjectManager : MonoBehaviour
     Dictionary<int, List<GameObject>> _dsBaiDaAn = new Dictionary<int, List<GameObject>>();
 
     private Vector2 size;
-    private Sprite s;
+    private Sprite cardSprite;
     private RealPlay _context;
 
     MatchState _matchState;
@@ -86,7 +86,7 @@ public class GameObjectManager : MonoBehaviour
         // Size and sprite of the first card are cached as the reference for every layout offset;
         // LoadBoBai must run first and must load at least one card.
         size = _boBaiObj[0].GetComponent<RectTransform>().sizeDelta;
-        s = _boBaiObj[0].GetComponent<Image>().sprite;
+        cardSprite = _boBaiObj[0].GetComponent<Image>().sprite;
 
         // BatDauVanBai needs _borderAvatars, so TimObject must already have run or KhoiTaoBien
         // throws.
@@ -555,7 +555,7 @@ public class GameObjectManager : MonoBehaviour
             // Cards are centred on the play: with 3 cards, Count / 2 is 1 by integer division, so
             // slots are -1, 0, +1 card widths / 1.5; with 4 cards slots are -2..+1, shifted left
             // by half a step. Dividing by pixelsPerUnit turns pixels into world units.
-            var newVector3 = new Vector3(size.x / 1.5f * (iBaiDaDanh - h.ListCard.Count / 2) / s.pixelsPerUnit + offSet, height, 0f);
+            var newVector3 = new Vector3(size.x / 1.5f * (iBaiDaDanh - h.ListCard.Count / 2) / cardSprite.pixelsPerUnit + offSet, height, 0f);
 
             iTween.MoveTo(_boBaiObj[laBai], _boBaiMiddle.transform.position + newVector3, Const.ThoiGianPhatBai);
             _dsBaiDaDanh[indexP].Add(_boBaiObj[laBai]);
