@@ -184,7 +184,7 @@ namespace BigTwo
             return lists;
         }
 
-        private static List<int> scale(List<int> h, List<int> res)
+        private static List<int> RemoveCards(List<int> h, List<int> res)
         {
             // Iterates over a copy because h is changed inside the loop; h itself is altered and
             // returned.
