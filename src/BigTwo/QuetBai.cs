@@ -455,7 +455,7 @@ namespace BigTwo
             {
                 if (danhSachQuanBai[i] < 48)
                 {
-                    int olderDay = 1; // 2 y nghia: 1. So luong phan tu trong danh sach sanh. 2. Loai sanh
+                    int soLaDay = 1; // 2 y nghia: 1. So luong phan tu trong danh sach sanh. 2. Loai sanh
                     var l = new List<int>();
                     l.Add(danhSachQuanBai[i]);
 
@@ -471,22 +471,22 @@ namespace BigTwo
                             {
                                 // Once the run is full, a duplicate of its top rank replaces the
                                 // last card and the recorded straight, which keeps the higher id.
-                                if (olderDay == loaiDay)
+                                if (soLaDay == loaiDay)
                                 {
                                     l.RemoveAt(l.Count - 1);
                                     l.Add(danhSachQuanBai[j]);
                                     day.RemoveAt(day.Count - 1);
-                                    day.Add(new HitCard(2 + olderDay, -1, l));
+                                    day.Add(new HitCard(2 + soLaDay, -1, l));
                                 }
                             }
                             else if (sub == 1)
                             {
-                                olderDay++;
+                                soLaDay++;
                                 l.Add(danhSachQuanBai[j]);
 
-                                if (olderDay == loaiDay)
+                                if (soLaDay == loaiDay)
                                 {
-                                    day.Add(new HitCard(2 + olderDay, -1, l));
+                                    day.Add(new HitCard(2 + soLaDay, -1, l));
                                     break;
                                 }
                             }
@@ -497,7 +497,7 @@ namespace BigTwo
                         }
                     }
 
-                    if (olderDay == loaiDay)
+                    if (soLaDay == loaiDay)
                     {
                         // After a full straight the scan goes on past its top card, also past any
                         // duplicate ranks it stepped over, so straights share no card.
@@ -525,7 +525,7 @@ namespace BigTwo
             {
                 if (danhSachQuanBai[i] < 48)
                 {
-                    int olderDay = 1; // 2 y nghia: 1. So luong phan tu trong danh sach sanh. 2. Loai sanh
+                    int soLaDay = 1; // 2 y nghia: 1. So luong phan tu trong danh sach sanh. 2. Loai sanh
                     var l = new List<int> { danhSachQuanBai[i] };
 
                     for (int j = i + 1; j < danhSachQuanBai.Count; j++)
@@ -536,21 +536,21 @@ namespace BigTwo
 
                             if (sub == 0)
                             {
-                                if (olderDay == loaiDay)
+                                if (soLaDay == loaiDay)
                                 {
                                     l.RemoveAt(l.Count - 1);
                                     l.Add(danhSachQuanBai[j]);
-                                    day.Add(new HitCard(2 + olderDay, -1, l));
+                                    day.Add(new HitCard(2 + soLaDay, -1, l));
                                 }
                             }
                             else if (sub == 1)
                             {
-                                olderDay++;
+                                soLaDay++;
                                 l.Add(danhSachQuanBai[j]);
 
-                                if (olderDay == loaiDay)
+                                if (soLaDay == loaiDay)
                                 {
-                                    day.Add(new HitCard(2 + olderDay, -1, l));
+                                    day.Add(new HitCard(2 + soLaDay, -1, l));
                                 }
                             }
                             else
