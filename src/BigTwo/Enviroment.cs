@@ -216,10 +216,10 @@ namespace BigTwo
             // order of the deck is equally likely.
             for (int j = 0; j < 52; j++)
             {
-                int sort = UnityEngine.Random.Range(j, 52);
+                int randomIndex = UnityEngine.Random.Range(j, 52);
                 int swt = cacLaBai[j];
-                cacLaBai[j] = cacLaBai[sort];
-                cacLaBai[sort] = swt;
+                cacLaBai[j] = cacLaBai[randomIndex];
+                cacLaBai[randomIndex] = swt;
             }
 
             return cacLaBai;
