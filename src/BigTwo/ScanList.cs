@@ -18,7 +18,7 @@ namespace BigTwo
             List<int> danhSachTam_ = new List<int>(l);
             int demMoc_ = 0;
             Dictionary<int, GroupCard> danhSachBaiRoi_ = new Dictionary<int, GroupCard>();
-            List<int> jj_ = new List<int>();
+            List<int> boBai_ = new List<int>();
             GroupCard gc_ = new GroupCard();
             // Sorting then reversing gives descending order, so singles come out strongest first.
             danhSachTam_.Sort();
@@ -26,13 +26,13 @@ namespace BigTwo
             foreach (int k in danhSachTam_)
             {
 
-                jj_ = new List<int>();
-                jj_.Clear();
+                boBai_ = new List<int>();
+                boBai_.Clear();
 
-                jj_.Add(k);
-                gc_.danhSachBai = jj_;
+                boBai_.Add(k);
+                gc_.danhSachBai = boBai_;
                 gc_.loaiBai = (int)DanhBaiType.Le;
-                gc_.maxCard = jj_[0];
+                gc_.maxCard = boBai_[0];
 
                 danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -69,7 +69,7 @@ namespace BigTwo
             List<int> danhSachTam_ = new List<int>(l);
             int demMoc_ = 0;
             Dictionary<int, GroupCard> danhSachBaiRoi_ = new Dictionary<int, GroupCard>();
-            List<int> jj_ = new List<int>();
+            List<int> boBai_ = new List<int>();
             GroupCard gc_ = new GroupCard();
             danhSachTam_.Sort();
             danhSachTam_.Reverse();
@@ -83,16 +83,16 @@ namespace BigTwo
                     {
 
 
-                        jj_ = new List<int>();
-                        jj_.Clear();
-                        jj_.Add(k);
-                        jj_.Add(k + i);
-                        // Reversing puts the higher-suit card first, so jj_[0] and maxCard are the
+                        boBai_ = new List<int>();
+                        boBai_.Clear();
+                        boBai_.Add(k);
+                        boBai_.Add(k + i);
+                        // Reversing puts the higher-suit card first, so boBai_[0] and maxCard are the
                         // stronger card of the pair.
-                        jj_.Reverse();
-                        gc_.danhSachBai = jj_;
+                        boBai_.Reverse();
+                        gc_.danhSachBai = boBai_;
                         gc_.loaiBai = (int)DanhBaiType.Doi;
-                        gc_.maxCard = jj_[0];
+                        gc_.maxCard = boBai_[0];
 
                         danhSachBaiRoi_.Add(demMoc_++, gc_);
 
@@ -126,7 +126,7 @@ namespace BigTwo
             List<int> danhSachTam_ = new List<int>(l);
             int demMoc_ = 0;
             Dictionary<int, GroupCard> danhSachBaiRoi_ = new Dictionary<int, GroupCard>();
-            List<int> jj_ = new List<int>();
+            List<int> boBai_ = new List<int>();
             GroupCard gc_ = new GroupCard();
             danhSachTam_.Sort();
             danhSachTam_.Reverse();
@@ -138,14 +138,14 @@ namespace BigTwo
                 {
                     if (danhSachTam_.Contains(k + i) && danhSachTam_.Contains(k + i + 1))
                     {
-                        jj_ = new List<int>();
-                        jj_.Clear();
-                        jj_.Add(k);
-                        jj_.Add(k + i);
-                        jj_.Add(k + i + 1);
-                        gc_.danhSachBai = jj_;
+                        boBai_ = new List<int>();
+                        boBai_.Clear();
+                        boBai_.Add(k);
+                        boBai_.Add(k + i);
+                        boBai_.Add(k + i + 1);
+                        gc_.danhSachBai = boBai_;
                         gc_.loaiBai = (int)DanhBaiType.Sam;
-                        gc_.maxCard = jj_[0];
+                        gc_.maxCard = boBai_[0];
                         danhSachBaiRoi_.Add(demMoc_++, gc_);
 
                         returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
@@ -156,14 +156,14 @@ namespace BigTwo
                         // gives 8, 9, 11.
                         if (i == 2 && danhSachTam_.Contains(k + 1) && danhSachTam_.Contains(k + i + 1))
                         {
-                            jj_ = new List<int>();
-                            jj_.Clear();
-                            jj_.Add(k);
-                            jj_.Add(k + 1);
-                            jj_.Add(k + i + 1);
-                            gc_.danhSachBai = jj_;
+                            boBai_ = new List<int>();
+                            boBai_.Clear();
+                            boBai_.Add(k);
+                            boBai_.Add(k + 1);
+                            boBai_.Add(k + i + 1);
+                            gc_.danhSachBai = boBai_;
                             gc_.loaiBai = (int)DanhBaiType.Sam;
-                            gc_.maxCard = jj_[0];
+                            gc_.maxCard = boBai_[0];
                             danhSachBaiRoi_.Add(demMoc_++, gc_);
 
                             returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
@@ -190,7 +190,7 @@ namespace BigTwo
             List<int> danhSachTam_ = new List<int>(l);
             int demMoc_ = 0;
             Dictionary<int, GroupCard> danhSachBaiRoi_ = new Dictionary<int, GroupCard>();
-            List<int> jj_ = new List<int>();
+            List<int> boBai_ = new List<int>();
             GroupCard gc_ = new GroupCard();
             List<int> danhSachTemp_ = new List<int>(danhSachTam_);
             danhSachTemp_.Sort();
@@ -228,16 +228,16 @@ namespace BigTwo
                                                 int z = limit_ - 12 - y;
                                                 if (danhSachTemp_.Contains(z))
                                                 {
-                                                    jj_ = new List<int>();
-                                                    jj_.Clear();
-                                                    jj_.Add(k);
-                                                    jj_.Add(limit_ - i);
-                                                    jj_.Add(limit_ - 4 - j);
-                                                    jj_.Add(limit_ - 8 - x);
-                                                    jj_.Add(z);
-                                                    gc_.danhSachBai = jj_;
+                                                    boBai_ = new List<int>();
+                                                    boBai_.Clear();
+                                                    boBai_.Add(k);
+                                                    boBai_.Add(limit_ - i);
+                                                    boBai_.Add(limit_ - 4 - j);
+                                                    boBai_.Add(limit_ - 8 - x);
+                                                    boBai_.Add(z);
+                                                    gc_.danhSachBai = boBai_;
                                                     gc_.loaiBai = (int)CardType.Straight;
-                                                    gc_.maxCard = jj_[0];
+                                                    gc_.maxCard = boBai_[0];
                                                     danhSachBaiRoi_.Add(demMoc_++, gc_);
 
                                                     returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
@@ -273,7 +273,7 @@ namespace BigTwo
             List<int> danhSachTam_ = new List<int>(l);
             int demMoc_ = 0;
             Dictionary<int, GroupCard> danhSachBaiRoi_ = new Dictionary<int, GroupCard>();
-            List<int> jj_ = new List<int>();
+            List<int> boBai_ = new List<int>();
             GroupCard gc_ = new GroupCard();
             danhSachTam_.Sort();
             danhSachTam_.Reverse();
@@ -284,7 +284,7 @@ namespace BigTwo
             foreach (int k in danhSachTam_)
             {
                 // Cards are bucketed by k % 4. Because danhSachTam_ was sorted descending first,
-                // each bucket is also descending, so jj_[0] is the highest card of each flush.
+                // each bucket is also descending, so boBai_[0] is the highest card of each flush.
                 switch (k % 4)
                 {
                     case 0:
@@ -319,16 +319,16 @@ namespace BigTwo
                             {
                                 for (int z = y + 1; z <= numRo_ - 1; z++)
                                 {
-                                    jj_ = new List<int>();
-                                    jj_.Clear();
-                                    jj_.Add(tempRo_[i]);
-                                    jj_.Add(tempRo_[j]);
-                                    jj_.Add(tempRo_[x]);
-                                    jj_.Add(tempRo_[y]);
-                                    jj_.Add(tempRo_[z]);
-                                    gc_.danhSachBai = jj_;
+                                    boBai_ = new List<int>();
+                                    boBai_.Clear();
+                                    boBai_.Add(tempRo_[i]);
+                                    boBai_.Add(tempRo_[j]);
+                                    boBai_.Add(tempRo_[x]);
+                                    boBai_.Add(tempRo_[y]);
+                                    boBai_.Add(tempRo_[z]);
+                                    gc_.danhSachBai = boBai_;
                                     gc_.loaiBai = (int)CardType.Flush;
-                                    gc_.maxCard = jj_[0];
+                                    gc_.maxCard = boBai_[0];
                                     danhSachBaiRoi_.Add(demMoc_++, gc_);
 
                                     returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
@@ -351,16 +351,16 @@ namespace BigTwo
                             {
                                 for (int z = y + 1; z <= numCo_ - 1; z++)
                                 {
-                                    jj_ = new List<int>();
-                                    jj_.Clear();
-                                    jj_.Add(tempCo_[i]);
-                                    jj_.Add(tempCo_[j]);
-                                    jj_.Add(tempCo_[x]);
-                                    jj_.Add(tempCo_[y]);
-                                    jj_.Add(tempCo_[z]);
-                                    gc_.danhSachBai = jj_;
+                                    boBai_ = new List<int>();
+                                    boBai_.Clear();
+                                    boBai_.Add(tempCo_[i]);
+                                    boBai_.Add(tempCo_[j]);
+                                    boBai_.Add(tempCo_[x]);
+                                    boBai_.Add(tempCo_[y]);
+                                    boBai_.Add(tempCo_[z]);
+                                    gc_.danhSachBai = boBai_;
                                     gc_.loaiBai = (int)CardType.Flush;
-                                    gc_.maxCard = jj_[0];
+                                    gc_.maxCard = boBai_[0];
                                     danhSachBaiRoi_.Add(demMoc_++, gc_);
 
                                     returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
@@ -383,16 +383,16 @@ namespace BigTwo
                             {
                                 for (int z = y + 1; z <= numPhe_ - 1; z++)
                                 {
-                                    jj_ = new List<int>();
-                                    jj_.Clear();
-                                    jj_.Add(tempPhe_[i]);
-                                    jj_.Add(tempPhe_[j]);
-                                    jj_.Add(tempPhe_[x]);
-                                    jj_.Add(tempPhe_[y]);
-                                    jj_.Add(tempPhe_[z]);
-                                    gc_.danhSachBai = jj_;
+                                    boBai_ = new List<int>();
+                                    boBai_.Clear();
+                                    boBai_.Add(tempPhe_[i]);
+                                    boBai_.Add(tempPhe_[j]);
+                                    boBai_.Add(tempPhe_[x]);
+                                    boBai_.Add(tempPhe_[y]);
+                                    boBai_.Add(tempPhe_[z]);
+                                    gc_.danhSachBai = boBai_;
                                     gc_.loaiBai = (int)CardType.Flush;
-                                    gc_.maxCard = jj_[0];
+                                    gc_.maxCard = boBai_[0];
                                     danhSachBaiRoi_.Add(demMoc_++, gc_);
 
                                     returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
@@ -415,16 +415,16 @@ namespace BigTwo
                             {
                                 for (int z = y + 1; z <= numBich_ - 1; z++)
                                 {
-                                    jj_ = new List<int>();
-                                    jj_.Clear();
-                                    jj_.Add(tempBich_[i]);
-                                    jj_.Add(tempBich_[j]);
-                                    jj_.Add(tempBich_[x]);
-                                    jj_.Add(tempBich_[y]);
-                                    jj_.Add(tempBich_[z]);
-                                    gc_.danhSachBai = jj_;
+                                    boBai_ = new List<int>();
+                                    boBai_.Clear();
+                                    boBai_.Add(tempBich_[i]);
+                                    boBai_.Add(tempBich_[j]);
+                                    boBai_.Add(tempBich_[x]);
+                                    boBai_.Add(tempBich_[y]);
+                                    boBai_.Add(tempBich_[z]);
+                                    gc_.danhSachBai = boBai_;
                                     gc_.loaiBai = (int)CardType.Flush;
-                                    gc_.maxCard = jj_[0];
+                                    gc_.maxCard = boBai_[0];
                                     danhSachBaiRoi_.Add(demMoc_++, gc_);
 
                                     returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
@@ -455,19 +455,19 @@ namespace BigTwo
             int demMoc_ = 0;
             Dictionary<int, GroupCard> danhSachBaiRoi_ = new Dictionary<int, GroupCard>();
 
-            List<int> jj_ = new List<int>();
+            List<int> boBai_ = new List<int>();
             GroupCard gc_ = new GroupCard();
             foreach (HitCard i in Triple3(danhSachTam_))
                 foreach (HitCard j in Pair2(danhSachTam_))
                 {
                     if (i.MaxCard / 4 > j.MaxCard / 4)
                     {
-                        jj_ = new List<int>();
-                        jj_.Clear();
-                        jj_.AddRange(i.ListCard);
-                        jj_.AddRange(j.ListCard);
+                        boBai_ = new List<int>();
+                        boBai_.Clear();
+                        boBai_.AddRange(i.ListCard);
+                        boBai_.AddRange(j.ListCard);
 
-                        gc_.danhSachBai = jj_;
+                        gc_.danhSachBai = boBai_;
                         gc_.loaiBai = (int)CardType.CaiLung;
                         // maxCard is taken from the triple in both branches, so the pair's rank
                         // never decides the full house's strength.
@@ -478,11 +478,11 @@ namespace BigTwo
                     }
                     else if (i.MaxCard / 4 < j.MaxCard / 4)
                     {
-                        jj_ = new List<int>();
-                        jj_.Clear();
-                        jj_.AddRange(i.ListCard);
-                        jj_.AddRange(j.ListCard);
-                        gc_.danhSachBai = jj_;
+                        boBai_ = new List<int>();
+                        boBai_.Clear();
+                        boBai_.AddRange(i.ListCard);
+                        boBai_.AddRange(j.ListCard);
+                        gc_.danhSachBai = boBai_;
                         gc_.loaiBai = (int)CardType.CaiLung;
                         gc_.maxCard = i.MaxCard;
                         danhSachBaiRoi_.Add(demMoc_++, gc_);
@@ -509,7 +509,7 @@ namespace BigTwo
             int demMoc_ = 0;
             Dictionary<int, GroupCard> danhSachBaiRoi_ = new Dictionary<int, GroupCard>();
 
-            List<int> jj_ = new List<int>();
+            List<int> boBai_ = new List<int>();
             GroupCard gc_ = new GroupCard();
             if (danhSachTam_.Count < 5)
             {
@@ -526,20 +526,20 @@ namespace BigTwo
                     foreach (int i in danhSachTam_)
                     {
                         // Any card outside the quad's rank can be the kicker, giving one hit per
-                        // kicker. The kicker is added first, so jj_[0] and gc_.maxCard are the
+                        // kicker. The kicker is added first, so boBai_[0] and gc_.maxCard are the
                         // kicker, not a quad card.
                         if (i / 4 != k / 4)
                         {
-                            jj_ = new List<int>();
-                            jj_.Clear();
-                            jj_.Add(i);
-                            jj_.Add(k);
-                            jj_.Add(k + 1);
-                            jj_.Add(k + 2);
-                            jj_.Add(k + 3);
-                            gc_.danhSachBai = jj_;
+                            boBai_ = new List<int>();
+                            boBai_.Clear();
+                            boBai_.Add(i);
+                            boBai_.Add(k);
+                            boBai_.Add(k + 1);
+                            boBai_.Add(k + 2);
+                            boBai_.Add(k + 3);
+                            gc_.danhSachBai = boBai_;
                             gc_.loaiBai = (int)CardType.TuQuy;
-                            gc_.maxCard = jj_[0];
+                            gc_.maxCard = boBai_[0];
                             danhSachBaiRoi_.Add(demMoc_++, gc_);
 
                             returnDanhSachRiengBiet_.Add(new HitCard(gc_.loaiBai, -1, gc_.danhSachBai));
@@ -602,46 +602,46 @@ namespace BigTwo
             List<HitCard> returnDanhSachRiengBiet_ = new List<HitCard>();
             int kieu = (int)PoolType.Wast;
 
-            List<int> jj_ = new List<int>();
-            jj_.Clear();
-            jj_.AddRange(danhSachTam_);
+            List<int> boBai_ = new List<int>();
+            boBai_.Clear();
+            boBai_.AddRange(danhSachTam_);
             // Checks run from strongest to weakest, so a straight flush returns 9 before the flush
             // and straight checks could also match it. Count == 1 means the cards form exactly one
             // combination of that type, which holds for a plain five-card hand. A larger set with
             // several matches falls through to the weaker checks.
-            if (StraightFlush9(jj_).Count == 1)
+            if (StraightFlush9(boBai_).Count == 1)
             {
                 kieu = (int)CardType.StradghtFlush;
                 return kieu;
             }
-            // jj_ is refilled from the untouched copy before each scan, so every check starts from
+            // boBai_ is refilled from the untouched copy before each scan, so every check starts from
             // the same cards regardless of what the previous scan did with its input.
-            jj_.Clear();
-            jj_.AddRange(danhSachTam_);
-            if (Four8(jj_).Count == 1)
+            boBai_.Clear();
+            boBai_.AddRange(danhSachTam_);
+            if (Four8(boBai_).Count == 1)
             {
                 kieu = (int)CardType.TuQuy;
                 return kieu;
             }
-            jj_.Clear();
-            jj_.AddRange(danhSachTam_);
-            if (FullHouse7(jj_).Count == 1)
+            boBai_.Clear();
+            boBai_.AddRange(danhSachTam_);
+            if (FullHouse7(boBai_).Count == 1)
             {
                 kieu = (int)CardType.CaiLung;
                 return kieu;
             }
 
-            jj_.Clear();
-            jj_.AddRange(danhSachTam_);
-            if (Flush6(jj_).Count == 1)
+            boBai_.Clear();
+            boBai_.AddRange(danhSachTam_);
+            if (Flush6(boBai_).Count == 1)
             {
                 kieu = (int)CardType.Flush;
                 return kieu;
             }
 
-            jj_.Clear();
-            jj_.AddRange(danhSachTam_);
-            if (Straight5(jj_).Count == 1)
+            boBai_.Clear();
+            boBai_.AddRange(danhSachTam_);
+            if (Straight5(boBai_).Count == 1)
             {
                 kieu = (int)CardType.Straight;
                 return kieu;
