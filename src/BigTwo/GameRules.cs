@@ -74,12 +74,9 @@ namespace BigTwo
             temp.Sort();
             int listCount = temp.Count;
 
-            // Số lá theo kiểu dữ liệu
-            int ketQua = listCount;
-
             // Single cards are always legal; pairs and triples need every card to share a rank
             // (card / 4), and 5 cards are passed to ScanList.
-            if (ketQua == 1)
+            if (listCount == 1)
             {
                 return (int)DanhBaiType.Le;
             }
@@ -90,18 +87,18 @@ namespace BigTwo
                 cacLa[i] = temp[i];
             }
 
-            if (ketQua == 2 && cacLa[0] / 4 == cacLa[1] / 4)
+            if (listCount == 2 && cacLa[0] / 4 == cacLa[1] / 4)
             {
                 return (int)DanhBaiType.Doi;
             }
 
-            if (ketQua == 3 && cacLa[0] / 4 == cacLa[1] / 4 && cacLa[1] / 4 == cacLa[2] / 4)
+            if (listCount == 3 && cacLa[0] / 4 == cacLa[1] / 4 && cacLa[1] / 4 == cacLa[2] / 4)
             {
                 return (int)DanhBaiType.Sam;
             }
 
             // gọi hàm kiểm tra
-            if (ketQua == 5)
+            if (listCount == 5)
             {
                 ScanList scanList = new ScanList();
                 return scanList.WhatType(temp);
