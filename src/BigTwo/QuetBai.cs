@@ -88,7 +88,6 @@ namespace BigTwo
                 return Scan(danhSachQuanBai);
             }
 
-            List<HitCard> result = null;
             var scanList = new ScanList();
             danhSachQuanBai.Sort();
 
@@ -104,7 +103,7 @@ namespace BigTwo
                 case 3: return scanList.Triple3(danhSachQuanBai);
                 case 2: return scanList.Pair2(danhSachQuanBai);
                 case 1: return scanList.HighCard1(danhSachQuanBai);
-                default: return result;
+                default: return null;
             }
         }
 
