@@ -325,18 +325,18 @@ public class RealPlay : MonoBehaviour
             // Rank value 1 gets a short, half-delay reaction.
             if (args.DanhSachXepHang[i] == (int)RankType.First)
             {
-                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.VoDoi, 1), (float)Const.ThoiGianPhanUng / 2f);
+                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.VoDoi, 1), Const.ThoiGianPhanUng / 2f);
             }
             else if (args.DanhSachXepHang[i] == (int)RankType.Corc)
             {
-                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.ThoiHang, 1), (float)Const.ThoiGianPhanUng);
-                _aiAnalyzes[Util.RandomKhac(1, _thongSoVanBai.SoNguoiChoi, i)].Action(new CaldeLix.EventHit(CaldeLix.ActionType.ThoiHang, 3), (float)Const.ThoiGianPhanUng * 1.5f);
+                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.ThoiHang, 1), Const.ThoiGianPhanUng);
+                _aiAnalyzes[Util.RandomKhac(1, _thongSoVanBai.SoNguoiChoi, i)].Action(new CaldeLix.EventHit(CaldeLix.ActionType.ThoiHang, 3), Const.ThoiGianPhanUng * 1.5f);
                 break;
             }
             else if (args.DanhSachXepHang[i] >= 51)
             {
-                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.AnTrang, 1), (float)Const.ThoiGianPhanUng / 2f);
-                _aiAnalyzes[Util.RandomKhac(1, _thongSoVanBai.SoNguoiChoi, i)].Action(new CaldeLix.EventHit(CaldeLix.ActionType.KinhNgac, 1), (float)Const.ThoiGianPhanUng);
+                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.AnTrang, 1), Const.ThoiGianPhanUng / 2f);
+                _aiAnalyzes[Util.RandomKhac(1, _thongSoVanBai.SoNguoiChoi, i)].Action(new CaldeLix.EventHit(CaldeLix.ActionType.KinhNgac, 1), Const.ThoiGianPhanUng);
                 break;
             }
         }
