@@ -282,7 +282,7 @@ public class EnviromentReal : BigTwo.Enviroment
                 {
                     for (int i = 0; i < _thongSoVanBai.SoNguoiChoi; i++)
                     {
-                        if (_danhSachXepHang[i] == 4)
+                        if (_danhSachXepHang[i] == (int)RankType.Not)
                         {
                             _danhSachXepHang[i] = _thuTuXepHang++;
                         }
@@ -475,7 +475,7 @@ public class EnviromentReal : BigTwo.Enviroment
     protected override bool KiemTraBaiHopLe(HitCard hitCard)
     {
         // kiem tra bai dung luat
-        if (GameRules.KiemTraBaiHopLe(hitCard.ListCard) != 0)
+        if (GameRules.KiemTraBaiHopLe(hitCard.ListCard) != (int)PoolType.Wast)
         {
             // kiem tra bai lon hon
             if (GameRules.SoSanh(hitCard, _lastCard))

@@ -215,7 +215,7 @@ public class RealPlay : MonoBehaviour
 
         _objManager.SetBorderDenLuot(args.PlayerIndex);
         // Tracks whose turn it is for later turn handling.
-        _luotTurnHienTai = args.PlayerIndex; ;
+        _luotTurnHienTai = args.PlayerIndex;
 
         if (args.PlayerIndex == 0)
         {
@@ -227,7 +227,6 @@ public class RealPlay : MonoBehaviour
 
     private void ChoNguoiChoi(object sender, EventArgs e)
     {
-        _ = (WaitForPlayerEventArgs)e;
     }
 
     private void ThayDoiXu(object sender, EventArgs e)
@@ -324,20 +323,20 @@ public class RealPlay : MonoBehaviour
         for (int i = 1; i < args.DanhSachXepHang.Count; i++)
         {
             // Rank value 1 gets a short, half-delay reaction.
-            if (args.DanhSachXepHang[i] == 1)
+            if (args.DanhSachXepHang[i] == (int)RankType.First)
             {
-                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.VoDoi, 1), (float)Const.ThoiGianPhanUng / 2f);
+                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.VoDoi, 1), Const.ThoiGianPhanUng / 2f);
             }
-            else if (args.DanhSachXepHang[i] == 5)
+            else if (args.DanhSachXepHang[i] == (int)RankType.Corc)
             {
-                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.ThoiHang, 1), (float)Const.ThoiGianPhanUng);
-                _aiAnalyzes[Util.RandomKhac(1, _thongSoVanBai.SoNguoiChoi, i)].Action(new CaldeLix.EventHit(CaldeLix.ActionType.ThoiHang, 3), (float)Const.ThoiGianPhanUng * 1.5f);
+                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.ThoiHang, 1), Const.ThoiGianPhanUng);
+                _aiAnalyzes[Util.RandomKhac(1, _thongSoVanBai.SoNguoiChoi, i)].Action(new CaldeLix.EventHit(CaldeLix.ActionType.ThoiHang, 3), Const.ThoiGianPhanUng * 1.5f);
                 break;
             }
             else if (args.DanhSachXepHang[i] >= 51)
             {
-                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.AnTrang, 1), (float)Const.ThoiGianPhanUng / 2f);
-                _aiAnalyzes[Util.RandomKhac(1, _thongSoVanBai.SoNguoiChoi, i)].Action(new CaldeLix.EventHit(CaldeLix.ActionType.KinhNgac, 1), (float)Const.ThoiGianPhanUng);
+                _aiAnalyzes[i].Action(new CaldeLix.EventHit(CaldeLix.ActionType.AnTrang, 1), Const.ThoiGianPhanUng / 2f);
+                _aiAnalyzes[Util.RandomKhac(1, _thongSoVanBai.SoNguoiChoi, i)].Action(new CaldeLix.EventHit(CaldeLix.ActionType.KinhNgac, 1), Const.ThoiGianPhanUng);
                 break;
             }
         }
@@ -356,7 +355,6 @@ public class RealPlay : MonoBehaviour
 
     private void DuoiNguoiChoi(object sender, EventArgs e)
     {
-        _ = (WaitForPlayerEventArgs)e;
     }
 
     #endregion
@@ -461,10 +459,10 @@ public class RealPlay : MonoBehaviour
         // Sorting puts the highest card last, used as the HitCard's top card (for a full house the
         // highest of its three, as ScanList ranks it), and the lowest first for the opening check.
         _laBaiSeDanh.Sort();
-        var laBaiDanh = new HitCard(kieuDanhBai, 0, _laBaiSeDanh, kieuDanhBai == 7 ? _laBaiSeDanh.Last(c => c / 4 == _laBaiSeDanh[2] / 4) : _laBaiSeDanh[_laBaiSeDanh.Count - 1]);
+        var laBaiDanh = new HitCard(kieuDanhBai, 0, _laBaiSeDanh, kieuDanhBai == (int)CardType.CaiLung ? _laBaiSeDanh.Last(c => c / 4 == _laBaiSeDanh[2] / 4) : _laBaiSeDanh[_laBaiSeDanh.Count - 1]);
 
         // Type 0 means the selection forms no valid combination.
-        if (kieuDanhBai == 0)
+        if (kieuDanhBai == (int)PoolType.Wast)
         {
             NotiBoard.FadeText(NgonNguFactory.Instance.InvalidCard);
             return;
